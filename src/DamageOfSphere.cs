@@ -1,0 +1,25 @@
+using System.Collections;
+using UnityEngine;
+
+public class DamageOfSphere : MonoBehaviour
+{
+    private void OnTriggerEnter(Collider other)
+    {
+        if (other.gameObject.tag == "Enemy")
+        {
+            StartCoroutine(DoSomething(other.gameObject));
+        }
+    }
+    /// <summary>
+    /// The enemy dies 2 s after contact if it still exists. An enemy destroyed earlier compares
+    /// false and is skipped.
+    /// </summary>
+    private IEnumerator DoSomething(GameObject enemy)
+    {
+        yield return new WaitForSeconds(2f);
+        if (enemy)
+        {
+            enemy.gameObject.GetComponent<DamageManager>().Dead();
+        }
+    }
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+public class ESpawn : MonoBehaviour {
+
+    public GameObject Trig;
+    public GameObject[] es;
+	bool some = true;
+    void FixedUpdate()
+    {
+        // Keeps starting coroutines every step until the first one finishes after 3 seconds, so
+        // several may overlap and activate the set more than once.
+        if (Trig == null && some)
+        {
+            StartCoroutine(DoSomething());
+        }
+    }
+
+    IEnumerator DoSomething()
+    {        
+        yield return new WaitForSeconds(3);
+        foreach (GameObject obj in es)
+        {
+            obj.SetActive(true);
+        }
+        some = false;
+    }
+}

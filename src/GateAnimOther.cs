@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class GateAnimOther : MonoBehaviour
+{
+    bool some1, some2;
+    public Animation animator;
+    void FixedUpdate()
+    {
+        // Plays only after both Pink and White have arrived, in either order. Both are then
+        // cleared, so each must arrive again.
+        if (some1 && some2)
+        {
+            animator.Play("GateDownY");
+            some1 = some2 = false;
+        }
+    }
+    void Pink (bool boo1)
+    {
+        some1 = boo1;
+    }
+    void White (bool boo2)
+    {
+        some2 = boo2;
+    }
+}

@@ -1,0 +1,162 @@
+using UnityEngine;
+
+[RequireComponent(typeof(LineRenderer))]
+
+public class RayWOS : MonoBehaviour {
+    public GameObject play;
+    public GameObject shooter;
+    public GameObject TransRoScaleB;
+    public LineRenderer line;
+    bool reflector;
+    bool reflectorSelf;
+    bool reflectorXYBlock;
+    GameObject[] reflectors;
+    GameObject[] reflectorsSelf;
+    GameObject laser;
+    GameObject laserSelf;
+    GameObject laserXYBlock;
+    bool state;
+    public GUITexture trstex;
+
+    void Start()
+    {
+        reflectors = GameObject.FindGameObjectsWithTag("Reflector");
+        
+    }
+
+    void FixedUpdate()
+    {
+        if (Input.GetMouseButtonDown(0))
+        {
+            if (trstex.HitTest(Input.mousePosition, Camera.main))
+            {
+               state = true;
+            }
+            Ray r = Camera.main.ScreenPointToRay(Input.mousePosition);
+            RaycastHit hit;
+            if (Physics.Raycast(r, out hit))
+            {
+                
+
+                if (hit.collider.gameObject.CompareTag("Reflector"))
+                {
+                    TransRoScaleB.SetActive(true);
+                    foreach (GameObject r1 in reflectors)
+                    {
+                        if (hit.collider.gameObject == r1.gameObject)
+                        {
+                            reflector = true;
+                            laser = hit.collider.gameObject;
+                            line = laser.GetComponent<LineRenderer>();
+                            play.SendMessage("Trans1", false);
+                            play.SendMessage("Trans2", reflector);
+                            play.SendMessage("TransObj", laser);
+                            shooter.SendMessage("Trans1", false);
+                            shooter.SendMessage("Trans2", reflector);
+                            shooter.SendMessage("TransObj", laser);
+                        }
+                        else if (hit.collider.gameObject != r1.gameObject)
+                        {
+                            r1.GetComponent<LineRenderer>().enabled = false;
+                            
+                        }
+                    }
+                }
+                if (hit.collider.gameObject.CompareTag("Dangerous"))
+                {
+                    TransRoScaleB.SetActive(true);
+                    // Dangerous blocks are looked up on each click, so newly active ones are
+                    // included, unlike reflectors found at start.
+                    reflectorsSelf = GameObject.FindGameObjectsWithTag("Dangerous");
+                    foreach (GameObject r1s in reflectorsSelf)
+                    {
+                        if (hit.collider.gameObject == r1s.gameObject)
+                        {
+                            reflectorSelf = true;
+                            laserSelf = hit.collider.gameObject;
+                            line = laserSelf.GetComponent<LineRenderer>();
+                            play.SendMessage("Trans1", false);
+                            // Dangerous blocks report through Trans3, while reflectors and XYStone
+                            // share Trans2.
+                            play.SendMessage("Trans3", reflectorSelf);
+                            play.SendMessage("TransObj", laserSelf);
+                            shooter.SendMessage("Trans1", false);
+                            shooter.SendMessage("Trans3", reflectorSelf);
+                            shooter.SendMessage("TransObj", laserSelf);
+                        }
+                        else if (hit.collider.gameObject != r1s.gameObject)
+                        {
+                            r1s.GetComponent<LineRenderer>().enabled = false;
+                            
+                        }
+                    }
+                }
+
+                // Matched by exact name, so a renamed or cloned object with a suffix is ignored.
+                if(hit.collider.gameObject.name=="XYStone")
+                {
+                    TransRoScaleB.SetActive(true);
+                    reflectorXYBlock = true;
+                    laserXYBlock = hit.collider.gameObject;
+                    line = laserXYBlock.GetComponent<LineRenderer>();
+
+                    play.SendMessage("Trans1", false);
+                    play.SendMessage("Trans2", reflectorXYBlock);
+                    play.SendMessage("TransObj", laserXYBlock);
+                    shooter.SendMessage("Trans1", false);
+                    shooter.SendMessage("Trans2", reflectorXYBlock);
+                    shooter.SendMessage("TransObj", laserXYBlock);
+                }
+            }
+        }
+        // Several flags can be set at once; all share line, so the last branch to run decides
+        // where it ends.
+        if (reflector)
+        {
+            line.enabled = true;
+            line.SetPosition(0, play.transform.position);
+            line.SetPosition(1, laser.transform.position);
+            
+            }
+        if (reflectorSelf)
+        {
+            line.enabled = true;
+            line.SetPosition(0, play.transform.position);
+            line.SetPosition(1, laserSelf.transform.position);
+        }
+        if (reflectorXYBlock)
+        {
+            line.enabled = true;
+            line.SetPosition(0, play.transform.position);
+            line.SetPosition(1, laserXYBlock.transform.position);
+        }
+        if (state)
+        {
+            foreach (GameObject r1 in reflectors)
+            {
+                r1.GetComponent<LineRenderer>().enabled = false;
+            }
+            // Re-searched here because dangerous blocks may have changed since the click.
+            reflectorsSelf = GameObject.FindGameObjectsWithTag("Dangerous");
+            foreach (GameObject r1s in reflectorsSelf)
+            {
+                r1s.GetComponent<LineRenderer>().enabled = false;
+            }
+            // Guarded since laserXYBlock stays null until XYStone was clicked.
+            if (laserXYBlock) laserXYBlock.GetComponent<LineRenderer>().enabled = false;
+            TransRoScaleB.SetActive(false);
+            // All flags are reset before the sends, so every Trans2 and Trans3 message carries
+            // false.
+            reflector = reflectorSelf = reflectorXYBlock = state = false;
+            play.SendMessage("Trans1", true);
+            play.SendMessage("Trans2", reflector);
+            play.SendMessage("Trans3", reflectorSelf);
+            play.SendMessage("Trans2", reflectorXYBlock);
+            shooter.SendMessage("Trans1", true);
+            shooter.SendMessage("Trans2", reflector);
+            shooter.SendMessage("Trans3", reflectorSelf);
+            shooter.SendMessage("Trans2", reflectorXYBlock);
+            
+        }
+    }
+}

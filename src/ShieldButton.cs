@@ -1,0 +1,241 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Music and sound controller: plays level, normal and attack tracks, fades between them, and reads
+/// and writes the musicE settings array.
+/// </summary>
+public class ShieldButton : MonoBehaviour
+{
+
+    public float fadeTime = 4f;
+    private bool soundOption = true;
+    public bool laserfire = true;
+    /// <summary>
+    /// musicE[0] is music on, musicE[2] sound effects on, musicE[3] disables laserfire at load.
+    /// </summary>
+    public bool[] musicE = new bool[4];
+
+    private UnityEngine.Object[] myMusic1;
+    private UnityEngine.Object[] myMusic2;
+    private UnityEngine.Object[] myMusic3;
+
+    public AudioSource audios;
+    private bool SaveEnabler;
+    private bool levels;
+    private bool levelsL;
+    private bool notLevels;
+    private bool notLevelsL;
+    private bool music;
+    private bool attack;
+    private bool musicBool;
+    private bool attackBool;
+    private bool musicOption;
+    public bool resourc;
+
+    void Awake()
+    {
+        if (ES2.Exists("file.txt?tag=Music"))
+        {
+            // Saved settings replace the four-entry default; a shorter saved array would throw on
+            // the index reads below.
+            musicE = ES2.LoadArray<bool>("file.txt?tag=Music");
+        }
+        if (musicE[0]) { audios.Play(); }
+        if (!musicE[0]) { audios.Stop(); }
+        if (musicE[3]) { laserfire = false; }
+    }
+
+    void FixedUpdate()
+    {
+        // Set resourc once to load all clip folders; playback before that indexes null arrays.
+        if (resourc)
+        {
+            myMusic1 = Resources.LoadAll("Level", typeof(AudioClip));
+            myMusic2 = Resources.LoadAll("Music", typeof(AudioClip));
+            myMusic3 = Resources.LoadAll("Attack", typeof(AudioClip));
+            resourc = false;
+        }
+
+        // With music on, the option change fades out first, and the fade end picks the next track.
+        if (musicE[0] && musicOption) { SaveEnabler = true; musicOption = false; }
+        if (!musicE[0] && musicOption) { audios.Stop(); musicOption = false; }
+
+        if (musicE[0])
+        {
+            if (SaveEnabler)
+            {
+                // Starts a new fade-out coroutine every step while SaveEnabler is true; only the
+                // fade end clears it.
+                StartCoroutine(FadeAudio(fadeTime, Fade.Out));
+            }
+
+            if (!SaveEnabler && levels && Application.loadedLevel == 1)
+            {
+                if (!levelsL)
+                {
+                    audios.clip = myMusic1[0] as AudioClip;
+                    audios.Play();
+                    levelsL = true;
+                    StartCoroutine(FadeAudio(fadeTime, Fade.In));
+                }
+                // Exact compare with 1 relies on Lerp clamping i above 1 to exactly end.
+                if (audios.volume == 1)
+                {
+                    audios.loop = true;
+                    levels = false;
+                    levelsL = false;
+                }
+            }
+            if (!SaveEnabler && notLevels)
+            {
+                // Levels 3 to 10 and 20 play attack clips; 11 and above play the normal music
+                // clips.
+                if (Application.loadedLevel >= 3 && Application.loadedLevel <= 10 || Application.loadedLevel == 20)
+                {
+                    if (!notLevelsL)
+                    {
+                        audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                        audios.Play();
+                        notLevelsL = true;
+                        StartCoroutine(FadeAudio(fadeTime, Fade.In));
+                    }
+                    if (audios.volume == 1)
+                    {
+                        audios.loop = false;
+                        notLevelsL = false;
+                        notLevels = false;
+                    }
+                }
+            }
+            if (!SaveEnabler && !audios.isPlaying)
+            {
+                if (Application.loadedLevel >= 3 && Application.loadedLevel <= 10 || Application.loadedLevel == 20)
+                {
+                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.Play();
+                }
+            }
+            if (!SaveEnabler && notLevels && Application.loadedLevel >= 11)
+            {
+                if (!notLevelsL)
+                {
+                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.Play();
+                    notLevelsL = true;
+                    // Clears both mode flags so a pending attack or music switch does not override
+                    // this fresh track.
+                    music = attack = false;
+                    if (GameObject.Find("Blue")) { GameObject.Find("Blue").SendMessage("Mus", true); }
+                    StartCoroutine(FadeAudio(fadeTime, Fade.In));
+                }
+                if (audios.volume == 1)
+                {
+                    audios.loop = false;
+                    notLevelsL = false;
+                    notLevels = false;
+                }
+            }
+
+            if (attack)
+            {
+                // attackBool is reset by attackMusic, so each call restarts with a fresh random
+                // clip.
+                if (!attackBool)
+                {
+                    audios.Stop();
+                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.Play();
+                    attackBool = true;
+                }
+                if (!audios.isPlaying && Application.loadedLevel >= 11)
+                {
+                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.Play();
+                }
+            }
+
+            if (music)
+            {
+                if (!musicBool)
+                {
+                    audios.Stop();
+                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.Play();
+                    musicBool = true;
+                }
+                if (!audios.isPlaying && Application.loadedLevel >= 11)
+                {
+                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.Play();
+                }
+            }
+        }
+
+        // soundOption false marks a pending sound change; musicE[2] then decides laserfire.
+        if (musicE[2] && !soundOption) { laserfire = true; soundOption = true; }
+        if (!musicE[2] && !soundOption) { laserfire = false; soundOption = true; }
+    }
+
+    IEnumerator FadeAudio(float timer, Fade fadeType)
+    {
+        float start = fadeType == Fade.In ? 0.0f : 1.0f;
+        float end = fadeType == Fade.In ? 1.0f : 0.0f;
+        float i = 0.0f;
+        // A timer of 4 gives step 0.25, so i reaches 1 after about four seconds of frames.
+        float step = 1.0f / timer;
+
+        while (i <= 1.0f)
+        {
+            i += step * Time.deltaTime;
+            audios.volume = Mathf.Lerp(start, end, i);
+            // The wait is a small fraction of a frame, so in practice the loop advances once per
+            // frame.
+            yield return new WaitForSeconds(step * Time.deltaTime);
+        }
+
+        // Only a finished fade-out lands on volume 0, which then selects the next track group by
+        // level.
+        if (audios.volume == 0 && Application.loadedLevel == 1)
+        { SaveEnabler = false; levels = true; }
+        if (audios.volume == 0 && Application.loadedLevel >= 3)
+        { SaveEnabler = false; notLevels = true; }
+    }
+
+    private void SaveEnablers(bool soome1)
+    {
+        if (musicE[0]) { SaveEnabler = soome1; }
+    }
+    private void attackMusic(bool soome2)
+    {
+        if (musicE[0]) { attack = soome2; attackBool = !attack; }
+    }
+    private void Music(bool soome3)
+    {
+        if (musicE[0]) { music = soome3; musicBool = !music; }
+    }
+    /// <summary>
+    /// Saves before assigning, so the stored file and memory hold the same array reference.
+    /// </summary>
+    private void MusicEnabler(bool[] mus)
+    {
+        ES2.Save(mus, "file.txt?tag=Music");
+        musicE = mus;
+    }
+    private void OnlyMusic(bool muss)
+    {
+        musicOption = muss;
+    }
+
+    private void OnlySound(bool muss)
+    {
+        soundOption = muss;
+    }
+
+    private enum Fade
+    {
+        In,
+        Out
+    }
+}
