@@ -31,7 +31,7 @@ public class BossL2 : MonoBehaviour
             {
                 bossCanvas.SetActive(true);
                 // HP is copied into the bar every frame rather than on change.
-                bossCanvas.GetComponent<EnergyBar>().valueCurrent = boss.GetComponent<DamageManager>().HP;
+                bossCanvas.GetComponent<EnergyBar>().valueCurrent = boss.GetComponent<DamageManagerForW>().HP;
             }
             else if (!boss && !coinGems)
             {

@@ -19,7 +19,7 @@ public class DamageOfSphere : MonoBehaviour
         yield return new WaitForSeconds(2f);
         if (enemy)
         {
-            enemy.gameObject.GetComponent<DamageManager>().Dead();
+            enemy.gameObject.GetComponent<DamageManagerForW>().Dead();
         }
     }
 }

@@ -40,7 +40,7 @@ public class FollowDecoy : MonoBehaviour {
   bool[] levelEnabler;
   private Vector2 _firstPressPos, _secondPressPos, _currentSwipe;
   private Vector2 _firstClickPos, _secondClickPos;
-  public static Swipe1 SwipeDirection;
+  public static Swiped SwipeDirection;
 
   void Awake() {
     saveManager = GameObject.Find ("SaveManager");

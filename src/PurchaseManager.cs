@@ -175,6 +175,7 @@ public class PurchaseManager : MonoBehaviour
 	{
 		// The tiers are separate ifs, not else-ifs, but slot only changes at the end, so at most
 		// one tier matches per call.
+		int coins = obj [0].GetComponent<EnergyBar> ().valueCurrent;
 		if (obj [0].GetComponent<EnergyBar> ().valueCurrent >= 50 && slot == 0) 
 		{
 			healthAdd = 0;
@@ -225,11 +226,8 @@ public class PurchaseManager : MonoBehaviour
 			obj [45].GetComponent<Text> ().text = "Full";
 		}
 
-		// slot is incremented even when the player could not afford the tier, so a failed purchase
-		// still moves on to the next tier. For example, with 40 coins at slot 0, no charge is made
-		// but slot becomes 1. Past 4, no tier ever matches again.
 		obj [11].GetComponent<EnergyBar> ().valueCurrent = obj [0].GetComponent<EnergyBar> ().valueCurrent;
-		slot++;
+		if (obj [0].GetComponent<EnergyBar> ().valueCurrent < coins) slot++;
 	}
 
 	/// <summary>
@@ -238,6 +236,7 @@ public class PurchaseManager : MonoBehaviour
 	/// </summary>
 	public void SlotsDiamond()
 	{
+		int diamonds = obj [42].GetComponent<EnergyBar> ().valueCurrent;
 		if (obj [42].GetComponent<EnergyBar>().valueCurrent >= 10 && slot == 0) 
 		{
 			healthAdd = 0;
@@ -289,17 +288,18 @@ public class PurchaseManager : MonoBehaviour
 		}
 		
 		obj [43].GetComponent<EnergyBar> ().valueCurrent = obj [42].GetComponent<EnergyBar> ().valueCurrent;
-		slot++;
+		if (obj [42].GetComponent<EnergyBar> ().valueCurrent < diamonds) slot++;
 	}
 
 
 
 	/// <summary>
 	/// Tier ladder for TRANS power, with the same coin costs as Slots. TransHealthAdd becomes 0,
-	/// 100, 300, 500, 800, and TransSlot advances even when the purchase fails.
+	/// 100, 300, 500, 800.
 	/// </summary>
 	public void TransSlots()
 	{
+		int coins = obj [0].GetComponent<EnergyBar> ().valueCurrent;
 		if (obj [0].GetComponent<EnergyBar> ().valueCurrent >= 50 && TransSlot == 0) 
 		{
 			TransHealthAdd = 0;
@@ -346,7 +346,7 @@ public class PurchaseManager : MonoBehaviour
 		}
 		
 		obj [11].GetComponent<EnergyBar> ().valueCurrent = obj [0].GetComponent<EnergyBar> ().valueCurrent;
-		TransSlot++;
+		if (obj [0].GetComponent<EnergyBar> ().valueCurrent < coins) TransSlot++;
 	}
 
 	/// <summary>
@@ -354,6 +354,7 @@ public class PurchaseManager : MonoBehaviour
 	/// </summary>
 	public void RoSlots()
 	{
+		int coins = obj [0].GetComponent<EnergyBar> ().valueCurrent;
 		if (obj [0].GetComponent<EnergyBar> ().valueCurrent >= 50 && RoSlot == 0) 
 		{
 			RoHealthAdd = 0;
@@ -400,7 +401,7 @@ public class PurchaseManager : MonoBehaviour
 		}
 		
 		obj [11].GetComponent<EnergyBar> ().valueCurrent = obj [0].GetComponent<EnergyBar> ().valueCurrent;
-		RoSlot++;
+		if (obj [0].GetComponent<EnergyBar> ().valueCurrent < coins) RoSlot++;
 	}
 
 	/// <summary>
@@ -408,6 +409,7 @@ public class PurchaseManager : MonoBehaviour
 	/// </summary>
 	public void ScaleSlots()
 	{
+		int coins = obj [0].GetComponent<EnergyBar> ().valueCurrent;
 		if (obj [0].GetComponent<EnergyBar> ().valueCurrent >= 50 && ScaleSlot == 0) 
 		{
 			ScaleHealthAdd = 0;
@@ -454,7 +456,7 @@ public class PurchaseManager : MonoBehaviour
 		}
 		
 		obj [11].GetComponent<EnergyBar> ().valueCurrent = obj [0].GetComponent<EnergyBar> ().valueCurrent;
-		ScaleSlot++;
+		if (obj [0].GetComponent<EnergyBar> ().valueCurrent < coins) ScaleSlot++;
 	}
 
 
