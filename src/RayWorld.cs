@@ -123,6 +123,7 @@ public class RayWorld : MonoBehaviour
         joy[5].SetActive(false);
         joy[5].GetComponent<GUITexture>().enabled = false;
 
+        reflector = state = false;
         joy[0].SendMessage("Trans1", true);
         joy[0].SendMessage("Trans2", reflector);
         joy[1].SendMessage("Trans1", true);
@@ -130,6 +131,5 @@ public class RayWorld : MonoBehaviour
 
         laser.gameObject.SendMessage("NoStay", true, SendMessageOptions.DontRequireReceiver);
         laser.gameObject.SendMessage("Stay", false, SendMessageOptions.DontRequireReceiver);
-        reflector = state = false;
     }
 }

@@ -57,8 +57,8 @@ public class sameForRPG : MonoBehaviour {
 		// Seeds the orbit angles from the camera's current pose so the first LateUpdate does not
 		// snap it.
 		Vector3 angles = cam.transform.localEulerAngles;
-		xDeg = angles.x;
-		yDeg = angles.y;
+		xDeg = angles.y;
+		yDeg = angles.x;
 
 		currentDistance = distance;
 		desiredDistance = distance;
