@@ -29,9 +29,7 @@ public class LevelEnd : MonoBehaviour {
 					Destroy(go);
 				}
 			}
-			// Searched again because Destroy is deferred, yet the search can still list crates
-			// until the frame ends.
-			enemies = GameObject.FindGameObjectsWithTag("Enemy");
+			enemies = System.Array.FindAll(GameObject.FindGameObjectsWithTag("Enemy"), e => e.name != "Crate");
 			if(enemies.Length == 0) {
 				col1.SetActive(false);
 				col2.SetActive(false);

@@ -277,15 +277,13 @@ public class TheENDW : MonoBehaviour
 			foreach (GameObject some in enemies) 
 			{
 				// Crates carry the "Enemy" tag but must not block the end. They are destroyed
-				// first, and the search is repeated.
+				// first and left out of the count.
 				if (some.gameObject.name == "Crate") 
 				{
 					Destroy (some);
 				}
 			}
-			// Destroy takes effect at the end of the frame, so crates destroyed above may still be
-			// counted by this second search.
-			enemies = GameObject.FindGameObjectsWithTag ("Enemy");
+			enemies = System.Array.FindAll (GameObject.FindGameObjectsWithTag ("Enemy"), e => e.name != "Crate");
 			players = GameObject.FindGameObjectsWithTag ("Player");
 
 			bluesP [0] = level;

@@ -293,9 +293,11 @@ public class ShopTests
     public void J22_BlueOnLiftBlockClearsLiftsSwitchesThenEndsWithBonusesAndPeople()
     {
         var (e, lift, cols, camRPG, camUpper, up) = World3D();
+        var crate = World.Obj("Crate", "Enemy");
         World.Seconds(0.2f);
         e.blue.transform.position = new Vector3(0, -20, 0);
         World.Frames();
+        Assert.False(crate);
         Assert.All(cols, c => Assert.False(c.activeSelf));
         Assert.Equal(new Vector3(0, 6.27f, 0), lift.GetComponent<BoxCollider>().center);
         Assert.True(up.activeSelf && camUpper.activeSelf);
