@@ -8,15 +8,11 @@ using System.Linq;
 namespace UnityEngine
 {
     public class Texture : Object { }
-    public class Texture2D : Texture { }
-    public class Sprite : Object { }
     public class Material : Object { public Color color = Color.white; }
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5;
-        public float fieldOfView = 60;
 
         public static Camera main
         {
@@ -36,10 +32,7 @@ namespace UnityEngine
         {
             float half = Screen.height / 2f;
             float sx = (p.x - Screen.width / 2f) / half, sy = (p.y - half) / half;
-            if (orthographic)
-                return new Ray(transform.position + transform.right * sx * orthographicSize + transform.up * sy * orthographicSize, transform.forward);
-            float t = Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) / Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
-            return new Ray(transform.position, transform.forward + transform.right * sx * t + transform.up * sy * t);
+            return new Ray(transform.position + transform.right * sx * orthographicSize + transform.up * sy * orthographicSize, transform.forward);
         }
     }
 
@@ -59,9 +52,8 @@ namespace UnityEngine
     }
 
     public class GUIStyle { }
-    public class GUIContent { }
 
-    public enum EventType { MouseDown, MouseUp, MouseDrag, KeyDown, KeyUp, Repaint, Layout }
+    public enum EventType { Repaint }
     public class Event
     {
         public EventType type = EventType.Repaint;
@@ -86,12 +78,8 @@ namespace UnityEngine
         }
         public static bool Button(Rect r, Texture image) => Input.GetMouseButtonDown(0) && Inside(r);
         public static bool Button(Rect r, Texture image, GUIStyle style) => Button(r, image);
-        public static bool Button(Rect r, string text) => Input.GetMouseButtonDown(0) && Inside(r);
-        public static bool Button(Rect r, string text, GUIStyle style) => Button(r, text);
         public static bool RepeatButton(Rect r, Texture image) => Input.GetMouseButton(0) && Inside(r);
         public static bool RepeatButton(Rect r, Texture image, GUIStyle style) => RepeatButton(r, image);
-        public static void DrawTexture(Rect r, Texture image) { }
-        public static void Label(Rect r, string text) { }
     }
 
     public interface ICanvasRaycastFilter
@@ -125,8 +113,8 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1;
-        public bool loop, mute, playOnAwake = true;
+        public float volume = 1;
+        public bool loop;
         bool playing;
         float startedAt;
         public bool isPlaying => playing && clip != null && (loop || Time.realtimeSinceStartup - startedAt < clip.length);
@@ -150,13 +138,8 @@ namespace UnityEngine
     public class LineRenderer : Behaviour
     {
         Vector3[] points = new Vector3[2];
-        public Material material;
-        public int positionCount { get { return points.Length; } set { Array.Resize(ref points, value); } }
-        public void SetVertexCount(int n) => positionCount = n;
         public void SetPosition(int i, Vector3 p) => points[i] = p;
         public Vector3 GetPosition(int i) => points[i];
-        public void SetWidth(float start, float end) { }
-        public void SetColors(Color start, Color end) { }
     }
 }
 
@@ -174,7 +157,6 @@ namespace UnityEngine.UI
     public class Image : Graphic
     {
         public float fillAmount = 1;
-        public Sprite sprite;
     }
     public class Selectable : Behaviour
     {

@@ -19,11 +19,6 @@ namespace UnityEngine
         public RequireComponent(Type t, Type t2) { types = new[] { t, t2 }; }
     }
 
-    [AttributeUsage(AttributeTargets.Field)] public class SerializeField : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public class HeaderAttribute : Attribute { public HeaderAttribute(string h) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class TooltipAttribute : Attribute { public TooltipAttribute(string t) { } }
-    [AttributeUsage(AttributeTargets.Field)] public class RangeAttribute : Attribute { public RangeAttribute(float a, float b) { } }
 
     public class Object
     {
@@ -84,7 +79,6 @@ namespace UnityEngine
             }
             return list.ToArray();
         }
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
 
         internal Object ShallowCopy() => (Object)MemberwiseClone();
     }
@@ -95,7 +89,6 @@ namespace UnityEngine
         internal bool keepOnLoad;
         bool active = true;
         public string tag = "Untagged";
-        public int layer;
         public Transform transform { get; private set; }
         public GameObject gameObject => this;
 
@@ -190,7 +183,8 @@ namespace UnityEngine
                 MethodInfo m = Scene.FindMethod(c.GetType(), methodName, value);
                 if (m == null) continue;
                 received = true;
-                Scene.Invoke(mb, m, value);
+                try { Scene.Invoke(mb, m, value); }
+                catch (Exception e) { Debug.LogException(e); }
             }
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError($"SendMessage {methodName} has no receiver! ({name})");
@@ -200,13 +194,12 @@ namespace UnityEngine
             Scene.objects.FirstOrDefault(g => !g.destroyed && g.name == name && g.activeInHierarchy);
         public static GameObject FindWithTag(string tag) =>
             Scene.objects.FirstOrDefault(g => !g.destroyed && g.tag == tag && g.activeInHierarchy);
-        public static GameObject FindGameObjectWithTag(string tag) => FindWithTag(tag);
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
             Scene.objects.Where(g => !g.destroyed && g.tag == tag && g.activeInHierarchy).ToArray();
 
         internal static GameObject CloneTree(GameObject src, Transform parent, Dictionary<Object, Object> map)
         {
-            var go = new GameObject(src.name) { tag = src.tag, layer = src.layer, active = src.active };
+            var go = new GameObject(src.name) { tag = src.tag, active = src.active };
             go.components.Clear();
             map[src] = go;
             foreach (Component c in src.components)
@@ -257,13 +250,9 @@ namespace UnityEngine
         public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
         public bool CompareTag(string t) => gameObject.tag == t;
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-        public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
-        public void SendMessage(string methodName, SendMessageOptions options) => gameObject.SendMessage(methodName, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => gameObject.SendMessage(methodName, value, options);
         internal virtual void Cloned() { destroyed = false; }
         internal virtual void OnRemoved() { }
@@ -311,11 +300,6 @@ namespace UnityEngine
             Scene.Advance(co);
             return co;
         }
-        public void StopCoroutine(Coroutine co) { if (co != null) co.done = true; }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Scene.coroutines) if (co.owner == this) co.done = true;
-        }
         public static void print(object message) => Debug.Log(message);
     }
 
@@ -333,8 +317,6 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 
     /// <summary>The objects of the running scene, the callbacks and the coroutines; driven by <see cref="Host"/>.</summary>
     internal static class Scene

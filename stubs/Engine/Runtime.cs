@@ -7,17 +7,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor, WindowsPlayer, OSXEditor, LinuxPlayer, Android, IPhonePlayer, WebGLPlayer }
-    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Escape, LeftControl, Space, LeftArrow, RightArrow, UpArrow, DownArrow }
+    public enum RuntimePlatform { LinuxPlayer, Android }
+    public enum TouchPhase { Began, Moved, Stationary, Ended }
+    public enum KeyCode { Escape, LeftControl }
 
     public struct Touch
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public static class Time
@@ -27,11 +25,8 @@ namespace UnityEngine
         public static float timeScale = 1;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; internal set; }
-        public static float fixedTime { get; internal set; }
         public static float deltaTime => inFixed ? fixedDeltaTime : frameDelta;
-        public static float unscaledDeltaTime { get; internal set; }
         public static float realtimeSinceStartup { get; internal set; }
-        public static int frameCount { get; internal set; }
     }
 
     public static class Input
@@ -40,7 +35,7 @@ namespace UnityEngine
         internal static readonly Dictionary<int, Vector2> fingers = new Dictionary<int, Vector2>();
         internal static readonly Dictionary<int, Vector2> lastFingers = new Dictionary<int, Vector2>();
         internal static bool mouseHeld, mouseWasHeld;
-        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), lastKeys = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
         internal static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 
         public static Vector3 mousePosition { get; internal set; }
@@ -51,8 +46,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) => b == 0 && mouseHeld && !mouseWasHeld;
         public static bool GetMouseButtonUp(int b) => b == 0 && !mouseHeld && mouseWasHeld;
         public static bool GetKey(KeyCode k) => keys.Contains(k);
-        public static bool GetKeyDown(KeyCode k) => keys.Contains(k) && !lastKeys.Contains(k);
-        public static bool GetKeyUp(KeyCode k) => !keys.Contains(k) && lastKeys.Contains(k);
         public static float GetAxis(string name) => axes.TryGetValue(name, out float v) ? v : 0;
 
         /// <summary>The touches of the coming frame, each finger's phase from how it was last frame.</summary>
@@ -64,14 +57,13 @@ namespace UnityEngine
                 bool had = lastFingers.TryGetValue(f.Key, out Vector2 last);
                 list.Add(new Touch
                 {
-                    fingerId = f.Key, position = f.Value, tapCount = 1,
-                    deltaPosition = had ? f.Value - last : Vector2.zero,
+                    fingerId = f.Key, position = f.Value,
                     phase = !had ? TouchPhase.Began : f.Value == last ? TouchPhase.Stationary : TouchPhase.Moved
                 });
             }
             foreach (var f in lastFingers)
                 if (!fingers.ContainsKey(f.Key))
-                    list.Add(new Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Ended, tapCount = 1 });
+                    list.Add(new Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Ended });
             current = list.ToArray();
         }
 
@@ -80,7 +72,6 @@ namespace UnityEngine
             lastFingers.Clear();
             foreach (var f in fingers) lastFingers[f.Key] = f.Value;
             mouseWasHeld = mouseHeld;
-            lastKeys.Clear(); lastKeys.UnionWith(keys);
         }
     }
 
@@ -118,7 +109,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message)
         {
             Host.Errors.Add(message?.ToString());
@@ -126,14 +116,12 @@ namespace UnityEngine
         }
         public static void LogException(Exception e) => LogError(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace);
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
     }
 
     public static class Gizmos
     {
         public static Color color { get; set; }
         public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
     /// <summary>
@@ -156,11 +144,11 @@ namespace UnityEngine
             foreach (GameObject go in Scene.objects.ToArray()) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
             Scene.objects.Clear(); Scene.destroyQueue.Clear(); Scene.coroutines.Clear();
             Physics.Reset();
-            Time.timeScale = 1; Time.time = Time.fixedTime = Time.realtimeSinceStartup = 0; Time.frameCount = 0;
+            Time.timeScale = 1; Time.time = Time.realtimeSinceStartup = 0;
             fixedAccumulator = 0;
             Input.fingers.Clear(); Input.lastFingers.Clear(); Input.current = new Touch[0];
             Input.mouseHeld = Input.mouseWasHeld = false; Input.mousePosition = Vector3.zero;
-            Input.keys.Clear(); Input.lastKeys.Clear(); Input.axes.Clear();
+            Input.keys.Clear(); Input.axes.Clear();
             Application.pendingLevel = null; Application.loadedLevel = 0; Application.loadedLevelName = "";
             Application.platform = RuntimePlatform.LinuxPlayer;
             Screen.width = 1024; Screen.height = 768;
@@ -200,8 +188,6 @@ namespace UnityEngine
         static void Frame()
         {
             Input.BeginFrame();
-            Time.frameCount++;
-            Time.unscaledDeltaTime = FrameTime;
             Time.realtimeSinceStartup += FrameTime;
             Scene.RunStarts();
             fixedAccumulator += FrameTime * Time.timeScale;
@@ -209,7 +195,6 @@ namespace UnityEngine
             {
                 fixedAccumulator -= Time.fixedDeltaTime;
                 Time.inFixed = true;
-                Time.fixedTime += Time.fixedDeltaTime;
                 Scene.Broadcast("FixedUpdate");
                 Physics.Simulate(Time.fixedDeltaTime);
                 Time.inFixed = false;

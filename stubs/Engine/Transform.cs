@@ -1,12 +1,9 @@
 // Stand-in of the Unity engine (UnityEngine): Transform and its hierarchy.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentField;
         internal List<Transform> children = new List<Transform>();
@@ -85,7 +82,6 @@ namespace UnityEngine
             return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
         }
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
 
         public Transform root
         {
@@ -93,32 +89,17 @@ namespace UnityEngine
         }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public Transform Find(string n)
-        {
-            foreach (Transform c in children) if (c.name == n) return c;
-            return null;
-        }
         public bool IsChildOf(Transform p)
         {
             for (Transform t = this; t != null; t = t.parentField) if (t == p) return true;
             return false;
         }
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
 
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 point)
         {
             Vector3 d = point - position;
             if (d.sqrMagnitude > 1e-10f) rotation = Quaternion.LookRotation(d, Vector3.up);
-        }
-
-        public void Translate(Vector3 v) => position += rotation * v;
-        public void Translate(Vector3 v, Space space) => position += space == Space.Self ? rotation * v : v;
-        public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void Rotate(Vector3 euler, Space space)
-        {
-            if (space == Space.Self) Rotate(euler); else rotation = Quaternion.Euler(euler) * rotation;
         }
     }
 }
