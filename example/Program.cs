@@ -4,28 +4,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
+using static UnityEngine.Host; // Obj: an object as the scene holds it; Add: a script woken after its fields are set
 
 public static class Program
 {
-    // An object as the scene holds it; scripts are added inactive, set, then woken (Awake).
-    static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null, bool active = true)
-    {
-        var go = new GameObject(name) { tag = tag };
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
-
-    static T Add<T>(GameObject go, Action<T> inspector = null) where T : Component
-    {
-        bool active = go.activeSelf;
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        inspector?.Invoke(c);
-        go.SetActive(active);
-        return c;
-    }
-
     static EnergyBar Bar(string name, GameObject parent = null) => Add<EnergyBar>(Obj(name, "Untagged", parent));
 
     static T Box<T>(T c, Vector3 pos, Vector3 size, bool trigger = false) where T : Component

@@ -22,25 +22,10 @@ public static class World
         Host.SetLevel(level);
     }
 
-    /// <summary>An object as a scene holds it; tag and parent optional.</summary>
-    public static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null, bool active = true)
-    {
-        var go = new GameObject(name) { tag = tag };
-        if (parent != null) go.transform.SetParent(parent.transform, false);
-        go.SetActive(active);
-        return go;
-    }
+    public static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null, bool active = true) =>
+        Host.Obj(name, tag, parent, active);
 
-    /// <summary>Adds a script the way a scene load wakes it: fields set first, then Awake.</summary>
-    public static T Add<T>(GameObject go, Action<T> inspector = null) where T : Component
-    {
-        bool active = go.activeSelf;
-        go.SetActive(false);
-        T c = go.AddComponent<T>();
-        inspector?.Invoke(c);
-        go.SetActive(active);
-        return c;
-    }
+    public static T Add<T>(GameObject go, Action<T> inspector = null) where T : Component => Host.Add(go, inspector);
 
     public static T Make<T>(string name, Action<T> inspector = null, string tag = "Untagged") where T : Component =>
         Add(Obj(name, tag), inspector);

@@ -164,6 +164,26 @@ namespace UnityEngine
             Application.loadedLevelName = name ?? (index >= 0 && index < Scenes.Count ? Scenes[index] : "");
         }
 
+        /// <summary>An object as a scene holds it: tag, parent and active state.</summary>
+        public static GameObject Obj(string name, string tag = "Untagged", GameObject parent = null, bool active = true)
+        {
+            var go = new GameObject(name) { tag = tag };
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            go.SetActive(active);
+            return go;
+        }
+
+        /// <summary>Adds a script the way a scene load wakes it: the inspector's fields set first, then Awake.</summary>
+        public static T Add<T>(GameObject go, Action<T> inspector = null) where T : Component
+        {
+            bool active = go.activeSelf;
+            go.SetActive(false);
+            T c = go.AddComponent<T>();
+            inspector?.Invoke(c);
+            go.SetActive(active);
+            return c;
+        }
+
         public static void SetScreen(int width, int height) { Screen.width = width; Screen.height = height; }
         public static void SetPlatform(RuntimePlatform p) => Application.platform = p;
         public static void Touch(int fingerId, Vector2 position) => Input.fingers[fingerId] = position;
