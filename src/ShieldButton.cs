@@ -23,6 +23,7 @@ public class ShieldButton : MonoBehaviour
 
     public AudioSource audios;
     private bool SaveEnabler;
+    private bool fadingOut;
     private bool levels;
     private bool levelsL;
     private bool notLevels;
@@ -64,10 +65,10 @@ public class ShieldButton : MonoBehaviour
 
         if (musicE[0])
         {
-            if (SaveEnabler)
+            if (SaveEnabler && !fadingOut)
             {
-                // Starts a new fade-out coroutine every step while SaveEnabler is true; only the
-                // fade end clears it.
+                // One fade-out at a time; its end clears SaveEnabler.
+                fadingOut = true;
                 StartCoroutine(FadeAudio(fadeTime, Fade.Out));
             }
 
@@ -195,6 +196,7 @@ public class ShieldButton : MonoBehaviour
             yield return new WaitForSeconds(step * Time.deltaTime);
         }
 
+        if (fadeType == Fade.Out) { fadingOut = false; }
         // Only a finished fade-out lands on volume 0, which then selects the next track group by
         // level.
         if (audios.volume == 0 && Application.loadedLevel == 1)

@@ -150,6 +150,9 @@ public class GuiTests
         World.Send(sb.gameObject, "MusicEnabler", new[] { false, true, true, false });
         World.Send(sb.gameObject, "OnlyMusic", true); World.Frames();
         Assert.False(a.isPlaying);
+        World.Send(sb.gameObject, "MusicEnabler", new[] { true, false, true, false });
+        World.Send(sb.gameObject, "OnlyMusic", true); World.Seconds(9); // on again: one fade-out, then the track
+        Assert.True(a.isPlaying && a.clip.name == "music");
         Assert.Empty(Host.Errors);
     }
 
