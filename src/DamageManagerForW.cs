@@ -22,7 +22,7 @@ public class DamageManagerForW : MonoBehaviour {
 	/// </summary>
 	public void ApplyDamageSpecific (int damage)
 	{
-		if(HP < 0)
+		if(HP <= 0)
 			return;
 		HP -=  damage;
 

@@ -225,7 +225,7 @@ public class FightsTests
         var crate = Obj("Crate", "Crate");
         Add<DamageManagerForW>(crate);
         var sphere = Obj("Sphere", "Enemy");
-        Add<DamageManagerForW>(sphere, d => d.HP = 10);
+        Add<DamageManagerForW>(sphere, d => d.HP = 20); // the first hit lands on exactly 0
         Send(crate, "ApplyDamageSpecific", 100);
         Frames();
         Assert.False(crate);
