@@ -27,6 +27,10 @@ public class SaveManager : MonoBehaviour
 				{
 					levelEnabler = ES2.LoadArray<bool>("file.txt?tag=Levels");
 				}
+				if(ES2.Exists("file.txt?tag=BluePeople"))
+				{
+					peopleCount = ES2.LoadArray<int>("file.txt?tag=BluePeople");
+				}
 				
 				GameObject.Find("CamPathdecoy").SendMessage("LevelEnablers",levelEnabler);
 

@@ -117,7 +117,8 @@ public class MenusTests
     public void J03_LevelSelectRestoresSavedProgress()
     {
         var lv = new bool[33]; lv[3] = true;
-        var m = Build(() => { ES2.Save(lv, "file.txt?tag=Levels"); ES2.Save(0.22f, "file.txt?tag=perDecoy"); ES2.Save(120, "file.txt?tag=Hero"); });
+        var people = new int[34]; people[10] = 4;
+        var m = Build(() => { ES2.Save(lv, "file.txt?tag=Levels"); ES2.Save(0.22f, "file.txt?tag=perDecoy"); ES2.Save(120, "file.txt?tag=Hero"); ES2.Save(people, "file.txt?tag=BluePeople"); });
         Assert.True(m.levels[3].GetComponent<Button>().interactable);
         Assert.False(m.levels[4].GetComponent<Button>().interactable);
         Assert.True(m.enter.activeSelf && !m.locked.activeSelf);
@@ -128,6 +129,8 @@ public class MenusTests
         Assert.Equal(120, m.stories.i);
         m.stories.i = 0; World.Frames(2);
         Assert.Equal(0, m.stories.i);
+        World.Send(m.sm, "PeopleCount", new[] { 11, 2 }); // a later wave after the restart keeps the earlier count
+        Assert.Equal(4, ES2.LoadArray<int>("file.txt?tag=BluePeople")[10]);
         Assert.Empty(Host.Errors);
     }
 
