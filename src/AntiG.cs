@@ -41,6 +41,7 @@ public class AntiG : MonoBehaviour {
         }
         if(offag)
         {
+            shooter.SendMessage("AntiG", false);
             G.SetActive(false);
             Uiag.GetComponent<UnityEngine.UI.Image>().enabled = false;
             UiagChild.GetComponent<UnityEngine.UI.Image>().enabled = false;

@@ -53,6 +53,13 @@ public class RayWorld : MonoBehaviour
                     if (hit.collider.gameObject == t.gameObject)
                     {
                         reflector = true;
+                        // The reflector chosen before is let go, as the release does.
+                        if (laser && laser != t)
+                        {
+                            if (laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = true; }
+                            laser.SendMessage("NoStay", true, SendMessageOptions.DontRequireReceiver);
+                            laser.SendMessage("Stay", false, SendMessageOptions.DontRequireReceiver);
+                        }
                         laser = hit.collider.gameObject;
 
                         if (laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = false; }

@@ -367,13 +367,12 @@ public class sameForRPG : MonoBehaviour {
 				angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
 				if (angleLeft > -70 && angleLeft < 70 && angleLeft != 0) { 
 					// Quaternion.x is a component of the quaternion, not an angle in degrees. The
-					// step is half that component, so it grows as the reflector tilts, and it is 0
-					// while the x component is 0.
+					// +1 keeps the tilt turning even when the x component is 0.
 					angles = reflect.transform.rotation.x; 
-					reflect.transform.rotation *= Quaternion.Euler (angles / 2, 0, 0);
+					reflect.transform.rotation *= Quaternion.Euler (angles / 2 + 1, 0, 0);
 				} else if (angleLeft < -135 || angleLeft > 135) { 
 					angles = reflect.transform.rotation.x; 
-					reflect.transform.rotation *= Quaternion.Euler (-angles / 2, 0, 0); 
+					reflect.transform.rotation *= Quaternion.Euler (-angles / 2 - 1, 0, 0); 
 				}
 			} 
 

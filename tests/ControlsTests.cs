@@ -283,12 +283,17 @@ public class ControlsTests
         var joy = new[] { p.gameObject, s.gameObject, World.Obj("Mark"), World.Obj("Move"), World.Obj("Turn"), World.Obj("Size") };
         for (int i = 2; i < 6; i++) World.Add<GUITexture>(joy[i]);
         World.Add<RayWorld>(r, c => { c.joy = joy; c.trstex = free; c.Enablers = new[] { true, false, false, true, false, false, false, false, false }; });
+        var r2 = World.Obj("Refl2", "Reflector"); r2.transform.position = new Vector3(3, 0, 0);
+        World.Add<BoxCollider>(r2); World.Add<LineRenderer>(r2); World.Add<RayWorld>(r2, c => { c.Enablers = new bool[9]; c.enabled = false; });
         World.Tap(Mid);
         Assert.True(joy[2].activeSelf && joy[3].activeSelf && joy[4].activeSelf && !joy[5].activeSelf && line.enabled && !body.isKinematic);
         World.Tap(Corner);
         Assert.True(!joy[2].activeSelf && !joy[3].activeSelf && !line.enabled && body.isKinematic);
         Assert.Equal("1F 2T ORefl A 1T 2F ", p.log);
         Assert.Equal("ST NF NT SF ", rec.log);
+        World.Tap(Mid); World.Tap(new Vector2(742, 384)); // choosing another reflector lets go of this one
+        Assert.True(body.isKinematic && joy[2].activeSelf);
+        Assert.Equal("ST NF NT SF ST NF NT SF ", rec.log);
     }
 
     static RayLaser Laser(Rec p, Rec s, GameObject shown, GUITexture free, GameObject on, GUITexture up)
@@ -331,7 +336,7 @@ public class ControlsTests
         var b = Rpg(); var t = b.GameTex;
         var gun = World.Make<ShooterForRPG>("Gun", c => { c.joystickRight = b.joystickRight; c.GameTex = new[] { t[1], t[2] }; });
         var refl = Body("Refl", "Reflector"); refl.useGravity = false; refl.transform.position = new Vector3(5, 0, 0);
-        var acc = new bool[9]; acc[1] = acc[2] = acc[5] = true;
+        var acc = new bool[9]; acc[1] = acc[2] = acc[4] = acc[5] = true;
         Select(b, refl.gameObject, acc); Select(gun, refl.gameObject, acc);
         World.Frames();
         Assert.True(acc[0] && t[1].color.a == 1 && t[2].color.a < 1); // the first shown mode: move
@@ -341,6 +346,8 @@ public class ControlsTests
         Assert.True(acc[3] && !acc[0] && refl.transform.eulerAngles.y > 0); // turn
         Host.Release(1); Tap(new Vector2(340, 690)); World.Frames();
         Assert.True(acc[7] && refl.transform.localScale.x < 1); // scale: left shrinks
+        Tap(new Vector2(240, 690)); Hold(0, 10); World.Frames();
+        Assert.True(refl.transform.eulerAngles.x > 0); // tilt: stick up tilts a reflector with no tilt
     }
 
     [Fact]
@@ -394,6 +401,7 @@ public class ControlsTests
         Assert.Equal(1100, ag.UiagChild.GetComponent<EnergyBar>().valueCurrent);
         ag.AGOning(); World.Send(ag.gameObject, "OffAG", true); World.Frames();
         Assert.True(!ag.G.activeSelf && !ui.enabled && !bar.enabled);
+        Assert.Equal("GT GF GT GF ", s.log); // the run-out ends anti-gravity for the shooter
     }
 
     [Fact]
