@@ -13,6 +13,7 @@ public static class World
     public static void New(int level = 0)
     {
         Host.NewScene();
+        Host.FrameTime = 0.02f;
         string dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
         if (Directory.Exists(dir)) Directory.Delete(dir, true);
         Directory.CreateDirectory(dir);
