@@ -20,7 +20,7 @@ public class BoxControl : MonoBehaviour {
         splash.SetActive(false);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         // do the next few lines when we press left mouse button
         if (Input.GetMouseButtonDown(0))

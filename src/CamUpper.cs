@@ -103,12 +103,12 @@ public class CamUpper : MonoBehaviour
             camUpper.transform.position = Vector3.Lerp(camUpper.transform.position, targetPos + offset, 0.25f);
         }
 
-        // Raycasts the mouse position every physics step, so hovering over a block starts a lift
-        // without any click.
+        // Raycasts the mouse position while the button is held, so a click on a block starts a
+        // lift and hovering does not.
         Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
         RaycastHit hit;
 
-        if (Physics.Raycast(ray, out hit))
+        if (Input.GetMouseButton(0) && Physics.Raycast(ray, out hit))
         {
             if (hit.collider.gameObject.CompareTag("XYBlock") && hit.collider.gameObject.name == "Upper1" && !U1 && T1)
             {

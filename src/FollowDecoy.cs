@@ -56,7 +56,7 @@ public class FollowDecoy : MonoBehaviour {
   }
 
   // Follow the Decoy on the 'less-ower-end' Path depending on its position's percentage number
-  void FixedUpdate() {
+  void Update() {
       // Only touches in the Began phase count, so holding a finger on a marker fires its branch
       // once.
       if (Input.touchCount > 0) {

@@ -13,10 +13,9 @@ public class PlayerHealth : MonoBehaviour {
 	public void ApplyDamages (int damage){
 		// The damage argument is ignored; each hit always removes 5.
 		health = health - 5;
-		// Only an exact 0 destroys the player, so health stepping past zero leaves the player
-		// alive.
-		if (health == 0) {
-			Destroy (GameObject.FindWithTag("Player"));
+		// At 0 or below the hero, Blue, is destroyed.
+		if (health <= 0) {
+			Destroy (GameObject.Find("Blue"));
 		}	
 		GetComponent<EnergyBar>().valueCurrent = health;
 	}

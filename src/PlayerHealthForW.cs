@@ -11,9 +11,9 @@ public class PlayerHealthForW : MonoBehaviour {
 	}
 
 	public void ApplyDamages(int damage) {
-		// Blue is destroyed only if the bar was already at 0 before this hit; the damage is
-		// subtracted afterwards.
-		if(GetComponent<EnergyBar>().valueCurrent == 0) {
+		// Blue is destroyed only if the bar was already at 0 or below before this hit; the damage
+		// is subtracted afterwards.
+		if(GetComponent<EnergyBar>().valueCurrent <= 0) {
 			Destroy(blue);
 		}
 		GetComponent<EnergyBar>().valueCurrent -= damage;

@@ -91,7 +91,7 @@ public class RayTest : MonoBehaviour
             pose[9].transform.position = pose[2].transform.position;
             pose[10].GetComponent<FollowDecoy>().percentage = 0.2f;
             pose[10].GetComponent<FollowDecoy>().perDecoy = 0.22f;
-            pose[11].GetComponent<PutOnPathExample>().percentage = 0.22f;
+            pose[11].GetComponent<PutOnPathExample>().percentage = 0.23f;
             pose[13].SetActive(true);
             pose[21].SetActive(false);
             pose[28].SetActive(false);

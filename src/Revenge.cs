@@ -9,8 +9,8 @@ public class Revenge : MonoBehaviour {
 	void FixedUpdate () {
 		if (Input.GetMouseButton (0))
         {
-            // Every held physics step adds another 6-second tween, so tweens stack.
-            iTween.MoveBy(gameObject, iTween.Hash("z", mov, "time", 6, "easeType", "linear"));
+            // Moves mov every 6 seconds along its own z, only while held.
+            transform.position += transform.forward * mov / 6 * Time.deltaTime;
         }
 	}
 }

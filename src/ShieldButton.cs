@@ -203,6 +203,8 @@ public class ShieldButton : MonoBehaviour
         { SaveEnabler = false; levels = true; }
         if (audios.volume == 0 && Application.loadedLevel >= 3)
         { SaveEnabler = false; notLevels = true; }
+        if (audios.volume == 0 && (Application.loadedLevel == 0 || Application.loadedLevel == 2))
+        { SaveEnabler = false; audios.Play(); StartCoroutine(FadeAudio(fadeTime, Fade.In)); }
     }
 
     private void SaveEnablers(bool soome1)

@@ -242,12 +242,11 @@ public class TheEND : MonoBehaviour
 				score.GetComponent<EnergyBar> ().valueCurrent = GameObject.Find ("ScoreManager").GetComponent
 					<EnergyBar> ().valueCurrent;
 
-				// Adds levelAdd to the hero level. At exactly 100 the value is pinned at 100. A
-				// value above 100 matches neither branch and leaves heroXP as it was. Example: 98
-				// + 3 gives 101, because this path has no cap.
+				// Adds levelAdd to the hero level, capped at 100. At exactly 100 the value is pinned
+				// at 100. Example: 98 + 3 gives 100.
 				if (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent < 100) 
 				{
-					heroXP.GetComponent<EnergyBar> ().valueCurrent = GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent + levelAdd;
+					heroXP.GetComponent<EnergyBar> ().valueCurrent = Mathf.Min (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent + levelAdd, 100);
 				}
 				if (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent == 100) 
 				{
@@ -264,12 +263,12 @@ public class TheEND : MonoBehaviour
 				// The store is activated before reading activeInHierarchy. Slots under an inactive
 				// store would otherwise all read false.
 				store.SetActive (true);
+				i = 0;
 				foreach (GameObject some in storeSlots) 
 				{
 					if (some.gameObject.activeInHierarchy) 
 					{
-						// i is a field that is never reset. The slot array holds 20 entries, so a
-						// second full pass would go past index 19.
+						// i starts at 0 on each pass; the slot array holds 20 entries.
 						slotBools [i] = true;
 						i = i + 1;
 					}

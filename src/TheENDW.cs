@@ -302,7 +302,7 @@ public class TheENDW : MonoBehaviour
 				
 				if (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent < 100) 
 				{
-					heroXP.GetComponent<EnergyBar> ().valueCurrent = GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent + levelAdd;
+					heroXP.GetComponent<EnergyBar> ().valueCurrent = Mathf.Min (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent + levelAdd, 100);
 				}
 				if (GameObject.Find ("HeroLevel").GetComponent<EnergyBar> ().valueCurrent == 100) 
 				{
@@ -330,12 +330,12 @@ public class TheENDW : MonoBehaviour
 				saveManager.SendMessage ("LightBlues", lightBlues.GetComponent<EnergyBar>().valueCurrent);
 
 				store.SetActive (true);
+				i = 0;
 				foreach (GameObject some in storeSlots) 
 				{
 					if (some.gameObject.activeInHierarchy) 
 					{
-						// The index guard stops writes past index 19 once i has grown, but i
-						// itself keeps counting.
+						// The index guard stops writes past index 19.
 						if (i <= 19) 
 						{
 							slotBools [i] = true;

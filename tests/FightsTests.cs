@@ -167,9 +167,10 @@ public class FightsTests
     public void J37_DamageLowersBarAndKillsPlayerAtZero()
     {
         Level();
+        var mate = Obj("Mate", "Player"); // a companion, found first by a tag search
         var blue = Blue();
         var ph = Bar("PlayerHealth", 100).gameObject;
-        Add<PlayerHealth>(ph);
+        Add<PlayerHealth>(ph, p => p.HitSound = new AudioClip[1]);
         for (int i = 0; i < 19; i++) Send(ph, "ApplyDamages", 7);
         Frames();
         Assert.Equal(5, V("PlayerHealth"));
@@ -178,18 +179,23 @@ public class FightsTests
         Frames();
         Assert.Equal(0, V("PlayerHealth"));
         Assert.False(blue);
+        Assert.True(mate);
+        blue = Blue();
+        Send(ph, "ApplyHealth", 2); Send(ph, "ApplyDamages", 7); // 2 - 5 steps past 0
+        Frames();
+        Assert.False(blue);
 
         blue = Blue();
         var w = Bar("HealthW", 10).gameObject;
         Add<PlayerHealthForW>(w);
         Frames();
-        Send(w, "ApplyDamages", 10);
+        Send(w, "ApplyDamages", 7); Send(w, "ApplyDamages", 7); // 10 - 14 steps past 0
         Frames();
         Assert.True(blue);
-        Send(w, "ApplyDamages", 10);
+        Send(w, "ApplyDamages", 7);
         Frames();
         Assert.False(blue);
-        Assert.Equal(-10, V("HealthW"));
+        Assert.Equal(-11, V("HealthW"));
         Assert.Empty(Host.Errors);
     }
 

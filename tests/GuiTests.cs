@@ -154,6 +154,10 @@ public class GuiTests
         World.Send(sb.gameObject, "OnlyMusic", true); World.Seconds(9); // on again: one fade-out, then the track
         Assert.True(a.isPlaying && a.clip.name == "music");
         Assert.Empty(Host.Errors);
+
+        var sb2 = Sb(2); // music switched on in scene 2: its own track fades back in
+        World.Send(sb2.gameObject, "OnlyMusic", true); World.Seconds(9);
+        Assert.Equal(1, sb2.audios.volume);
     }
 
     [Fact]

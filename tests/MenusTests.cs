@@ -94,6 +94,7 @@ public class MenusTests
         World.Click(Scr(-2));
         Assert.Equal("Start", Application.loadedLevelName);
         Assert.False(loading.activeSelf);
+        Host.FrameTime = 0.01f; // a rendered frame that runs no physics step
         Host.Mouse(Scr(2), true); World.Frames();
         Assert.True(loading.activeSelf && sb.resourc);
         Assert.Equal("Levels", Application.loadedLevelName);
@@ -124,7 +125,7 @@ public class MenusTests
         Assert.True(m.enter.activeSelf && !m.locked.activeSelf);
         Assert.Equal(m.pose[2].transform.position, m.pose[9].transform.position);
         Assert.Equal(0.22f, m.fd.perDecoy);
-        Assert.Equal(0.22f, m.path.percentage);
+        Assert.Equal(0.23f, m.path.percentage);
         Assert.True(m.pose[13].activeSelf && !m.pose[21].activeSelf);
         Assert.Equal(120, m.stories.i);
         m.stories.i = 0; World.Frames(2);
@@ -163,6 +164,9 @@ public class MenusTests
         var m = Build();
         Host.Touch(0, Scr(-2)); World.Seconds(1.3f);
         Assert.True(m.windows[1].activeSelf && !m.blocker.activeSelf);
+        Host.Release(0); World.Frames(); m.windows[1].SetActive(false);
+        Host.FrameTime = 0.01f; World.Tap(Scr(-2)); // the tap begins on a frame that runs no physics step
+        Assert.True(m.windows[1].activeSelf);
     }
 
     [Fact]

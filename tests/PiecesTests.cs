@@ -160,6 +160,8 @@ public class PiecesTests
         Assert.True(r.camUpper.activeSelf && !r.camBoat.activeSelf);
         Assert.Equal(-964, P(cu.Gate1).y, 2);
         Host.Mouse(V2(512, 384), false); F();
+        Assert.False(cu.waterfall.activeSelf); // hovering lifts nothing
+        World.Click(V2(512, 384));
         var s = r.blue.GetComponent<sameForRPG>(); var sh = r.shooter.GetComponent<ShooterForRPG>();
         Assert.True(cu.waterfall.activeSelf && !s.enabled && !sh.enabled);
         World.Seconds(6.1f);
@@ -307,9 +309,10 @@ public class PiecesTests
     {
         World.New(7);
         var rev = World.Make<Revenge>("Revenge", v => v.mov = 10).gameObject;
-        Host.Mouse(V2(100, 100), true); F(3);
-        Host.Mouse(V2(100, 100), false); World.Seconds(7);
-        Assert.True(P(rev).z >= 10);
+        Host.Mouse(V2(100, 100), true); World.Seconds(6);
+        Assert.Equal(10, P(rev).z, 2);
+        Host.Mouse(V2(100, 100), false); World.Seconds(2);
+        Assert.Equal(10, P(rev).z, 2); // stops on release
         O.Destroy(rev);
 
         var cam = World.Add<DirX>(Cam("Cam", true));

@@ -235,6 +235,12 @@ public class ShopTests
         Assert.Equal(new[] { 120, 7, 900, 43 }, new[] { "Coins", "Diamonds", "Score", "Hero" }.Select(t => ES2.Load<int>("file.txt?tag=" + t)));
         Assert.Equal(e.slots.Select(s => s.activeSelf), ES2.LoadArray<bool>("file.txt?tag=Store"));
         Assert.True(ES2.LoadArray<bool>("file.txt?tag=Store")[5]);
+        // A second entry saves again: hero 98 + 3 is capped at 100, and the store is read afresh.
+        GameObject.Find("HeroLevel").GetComponent<EnergyBar>().valueCurrent = 98; e.slots[7].SetActive(true);
+        e.blue.transform.position = Vector3.zero; World.Frames();
+        e.blue.transform.position = new Vector3(10, 0, 0); World.Frames();
+        Assert.Equal(100, ES2.Load<int>("file.txt?tag=Hero"));
+        Assert.True(ES2.LoadArray<bool>("file.txt?tag=Store")[7]);
         Assert.Empty(Host.Errors);
     }
 
@@ -305,11 +311,12 @@ public class ShopTests
         World.Seconds(1.1f);
         Assert.Equal(8f, up.transform.position.y, 3);
         Assert.False(e.endUI.activeSelf);
+        GameObject.Find("HeroLevel").GetComponent<EnergyBar>().valueCurrent = 98; // 98 + 3 is capped at 100
         World.Seconds(3);
         Assert.True(e.endUI.activeSelf);
         Assert.False(GameObject.Find("PeopleMoveS").GetComponent<PeopleMoveS>().movement);
-        Assert.Equal(new[] { 110, 10400, 23 }, new[] { e.dia, e.score, e.hero }.Select(Val));
-        Assert.Equal(new[] { 50, 110, 10400, 23, 9 }, new[] { "Coins", "Diamonds", "Score", "Hero", "LightBlues" }.Select(t => ES2.Load<int>("file.txt?tag=" + t)));
+        Assert.Equal(new[] { 110, 10400, 100 }, new[] { e.dia, e.score, e.hero }.Select(Val));
+        Assert.Equal(new[] { 50, 110, 10400, 100, 9 }, new[] { "Coins", "Diamonds", "Score", "Hero", "LightBlues" }.Select(t => ES2.Load<int>("file.txt?tag=" + t)));
         Assert.Equal(3, ES2.LoadArray<int>("file.txt?tag=BluePeople")[10]);
         Assert.True(ES2.LoadArray<bool>("file.txt?tag=Levels")[10]);
         Assert.Empty(Host.Errors);
