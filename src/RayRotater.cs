@@ -23,11 +23,11 @@ public class RayRotater : MonoBehaviour {
        reflectorsSelf = GameObject.FindGameObjectsWithTag("Reflector");
     }
     
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {
-            // Clicking the GUI texture sets state, which in the same step clears every line and
+            // Clicking the GUI texture sets state, which in the same frame clears every line and
             // restores the player and shooter.
             if (trstex.HitTest(Input.mousePosition, Camera.main))
             {
@@ -67,7 +67,7 @@ public class RayRotater : MonoBehaviour {
 
             }
         }
-        // Redrawn every step so the line follows both ends while they move; line must already be
+        // Redrawn every frame so the line follows both ends while they move; line must already be
         // assigned here.
         if (reflectorSelf)
         {

@@ -24,7 +24,7 @@ public class RayWOS : MonoBehaviour {
         
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetMouseButtonDown(0))
         {

@@ -26,7 +26,7 @@ public class RayWorld : MonoBehaviour
         reflectors = GameObject.FindGameObjectsWithTag("Reflector");
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.touchCount > 0)
         {
@@ -34,12 +34,12 @@ public class RayWorld : MonoBehaviour
             {
                 Touch touch = Input.GetTouch(touchIndex);
                 // Only the first frame of a touch counts, so holding a finger does not reselect
-                // every step.
+                // every frame.
                 if (touch.phase != TouchPhase.Began) continue;
                 if (trstex.HitTest(touch.position, Camera.main))
                 {
                     // Unparents joy[0] so it stays where it is while state handles the release at
-                    // the end of this step.
+                    // the end of this frame.
                     joy[0].transform.parent = null;
                     state = true;
                 }
@@ -111,7 +111,7 @@ public class RayWorld : MonoBehaviour
             line.SetPosition(1,laser.transform.position);
         }
 
-        // Release runs after the line update, so in the step of a release touch the line is drawn
+        // Release runs after the line update, so in the frame of a release touch the line is drawn
         // and then hidden.
         if (!state) return;
         foreach (GameObject t in reflectors)
