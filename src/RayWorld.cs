@@ -118,9 +118,8 @@ public class RayWorld : MonoBehaviour
         {
             t.GetComponent<LineRenderer>().enabled = false;
         }
-        // laser is still set from the last selection; a release before any reflector was touched
-        // throws here.
-        if (laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = true; }
+        // laser is still set from the last selection, or null before any reflector was touched.
+        if (laser && laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = true; }
         joy[2].SetActive(false);
         joy[2].GetComponent<GUITexture>().enabled = false;
         joy[3].SetActive(false);
@@ -136,6 +135,7 @@ public class RayWorld : MonoBehaviour
         joy[1].SendMessage("Trans1", true);
         joy[1].SendMessage("Trans2", reflector);
 
+        if (!laser) return;
         laser.gameObject.SendMessage("NoStay", true, SendMessageOptions.DontRequireReceiver);
         laser.gameObject.SendMessage("Stay", false, SendMessageOptions.DontRequireReceiver);
     }

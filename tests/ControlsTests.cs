@@ -288,11 +288,11 @@ public class ControlsTests
         var r2 = World.Obj("Refl2", "Reflector"); r2.transform.position = new Vector3(3, 0, 0);
         World.Add<BoxCollider>(r2); World.Add<LineRenderer>(r2); World.Add<RayWorld>(r2, c => { c.Enablers = new bool[9]; c.enabled = false; });
         Host.FrameTime = 0.01f;
-        World.Tap(Mid);
+        World.Tap(Corner); World.Tap(Mid); // a release before any choice does nothing more
         Assert.True(joy[2].activeSelf && joy[3].activeSelf && joy[4].activeSelf && !joy[5].activeSelf && line.enabled && !body.isKinematic);
         World.Tap(Corner);
         Assert.True(!joy[2].activeSelf && !joy[3].activeSelf && !line.enabled && body.isKinematic);
-        Assert.Equal("1F 2T ORefl A 1T 2F ", p.log);
+        Assert.Equal("1T 2F 1F 2T ORefl A 1T 2F ", p.log);
         Assert.Equal("ST NF NT SF ", rec.log);
         World.Tap(Mid); World.Tap(new Vector2(742, 384)); // choosing another reflector lets go of this one
         Assert.True(body.isKinematic && joy[2].activeSelf);
