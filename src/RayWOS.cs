@@ -46,6 +46,9 @@ public class RayWOS : MonoBehaviour {
                         if (hit.collider.gameObject == r1.gameObject)
                         {
                             reflector = true;
+                            // Choosing another object drops the one chosen before and its line.
+                            reflectorSelf = reflectorXYBlock = false;
+                            if (line) line.enabled = false;
                             laser = hit.collider.gameObject;
                             line = laser.GetComponent<LineRenderer>();
                             play.SendMessage("Trans1", false);
@@ -73,14 +76,18 @@ public class RayWOS : MonoBehaviour {
                         if (hit.collider.gameObject == r1s.gameObject)
                         {
                             reflectorSelf = true;
+                            reflector = reflectorXYBlock = false;
+                            if (line) line.enabled = false;
                             laserSelf = hit.collider.gameObject;
                             line = laserSelf.GetComponent<LineRenderer>();
                             play.SendMessage("Trans1", false);
                             // Dangerous blocks report through Trans3, while reflectors and XYStone
-                            // share Trans2.
+                            // share Trans2, sent false here so one chosen before is let go.
+                            play.SendMessage("Trans2", reflector);
                             play.SendMessage("Trans3", reflectorSelf);
                             play.SendMessage("TransObj", laserSelf);
                             shooter.SendMessage("Trans1", false);
+                            shooter.SendMessage("Trans2", reflector);
                             shooter.SendMessage("Trans3", reflectorSelf);
                             shooter.SendMessage("TransObj", laserSelf);
                         }
@@ -97,6 +104,8 @@ public class RayWOS : MonoBehaviour {
                 {
                     TransRoScaleB.SetActive(true);
                     reflectorXYBlock = true;
+                    reflector = reflectorSelf = false;
+                    if (line) line.enabled = false;
                     laserXYBlock = hit.collider.gameObject;
                     line = laserXYBlock.GetComponent<LineRenderer>();
 
@@ -109,8 +118,7 @@ public class RayWOS : MonoBehaviour {
                 }
             }
         }
-        // Several flags can be set at once; all share line, so the last branch to run decides
-        // where it ends.
+        // Each choice clears the other flags, so one of them at most draws the shared line.
         if (reflector)
         {
             line.enabled = true;

@@ -270,7 +270,11 @@ public class ControlsTests
         World.Make<RayWOS>("Ray", c => { c.play = p.gameObject; c.shooter = s.gameObject; c.TransRoScaleB = b; c.trstex = free; });
         Host.FrameTime = 0.01f;
         World.Click(new Vector2(742, 384)); World.Click(Corner); World.Click(new Vector2(282, 384));
-        Assert.Equal("1F 3T ODanger 1T 2F 3F 2F 1F 2T OXYStone ", p.log);
+        Assert.Equal("1F 2F 3T ODanger 1T 2F 3F 2F 1F 2T OXYStone ", p.log);
+        World.Click(Mid); // a reflector after the stone: its line alone shows, to it
+        Assert.True(r.GetComponent<LineRenderer>().GetPosition(1) == r.transform.position && !GameObject.Find("XYStone").GetComponent<LineRenderer>().enabled);
+        World.Click(new Vector2(742, 384)); // then a block: the reflector is let go
+        Assert.EndsWith("1F 2T ORefl 1F 2F 3T ODanger ", s.log);
 
         (p, s, r, b, free) = RayScene(); line = r.GetComponent<LineRenderer>();
         Laser(p, s, b, free, r, null);
