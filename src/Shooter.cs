@@ -95,8 +95,9 @@ public class Shooter : MonoBehaviour
 			angleRight = joystickRight.outputAngleRad * 57.29578f; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
 				// Near ±180° the angle wraps from about 179 to -179. A delta there would be around
-				// -358°, so it counts as no movement.
-				if(angleRight>170f ||angleRight<-170f){ 
+				// -358°, so it counts as no movement, as does the first tick of a new press, whose
+				// previous angle is the released 0.
+				if(angleRight>170f ||angleRight<-170f || decoyR==0f){ 
 					angles=0f;
 				}
 				else{
@@ -120,7 +121,7 @@ public class Shooter : MonoBehaviour
 
 			angleRight = joystickRight.outputAngleRad * 57.29578f; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
-				if(angleRight>170f ||angleRight<-170f){ //if angle goes beneath or above some value made an abnormal jump so this created to prevent abnormal rotate
+				if(angleRight>170f ||angleRight<-170f || decoyR==0f){ //if angle goes beneath or above some value made an abnormal jump so this created to prevent abnormal rotate
 					angles=0f;
 				}
 				else{

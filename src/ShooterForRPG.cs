@@ -140,8 +140,9 @@ public class ShooterForRPG : MonoBehaviour
             if (angleRight > 0.01 || angleRight < -0.01)
             {
                 // Near ±180 the angle wraps; the difference would jump by about 360, so the step
-                // is skipped.
-                if (angleRight > 170 || angleRight < -170)
+                // is skipped, as is the first step of a new press, whose previous angle is the
+                // released 0.
+                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
                 {
                     angles = 0;
                 }

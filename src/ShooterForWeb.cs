@@ -116,8 +116,9 @@ public class ShooterForWeb : MonoBehaviour
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {
-                // Skips the step near ±180, where the angle difference would wrap by about 360.
-                if (angleRight > 170 || angleRight < -170)
+                // Skips the step near ±180, where the angle difference would wrap by about 360,
+                // and the first step of a new press, whose previous angle is the released 0.
+                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
                 {
                     angles = 0;
                 }
@@ -142,7 +143,7 @@ public class ShooterForWeb : MonoBehaviour
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {
-                if (angleRight > 170 || angleRight < -170)
+                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
                 {
                     angles = 0;
                 }

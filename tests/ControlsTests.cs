@@ -327,11 +327,11 @@ public class ControlsTests
         Select(World.Make<ShooterForWeb>("SW", c => c.joystickRight = WebStick(true)), refl);
         Hold(0, 90); float vx = root.velocity.x; World.Frames();
         Assert.True(root.velocity.x > vx);
-        Hold(1, 45); World.Frames(); // the turn follows the change of angle
+        Hold(1, 45); World.Frames(); Host.Touch(1, new Vector2(860, 300)); World.Frames(2); // a fresh press does not turn: 45 to 90 does
         Assert.Equal(Quaternion.Euler(0, 0, -22.5f), root.transform.rotation);
         Host.Release(0); Hold(0, -90, true); vx = root.velocity.x; World.Frames();
         Assert.True(root.velocity.x < vx);
-        Hold(1, 45, true); World.Frames();
+        Hold(1, 45, true); World.Frames(); Host.Mouse(new Vector2(860, 300), true); World.Frames(2);
         Assert.Equal(Quaternion.Euler(0, 0, -45), root.transform.rotation);
         Assert.True(tr.valueCurrent < 100 && ro.valueCurrent < 100);
         Assert.Equal(200 - tr.valueCurrent - ro.valueCurrent, score.valueCurrent);
