@@ -55,10 +55,10 @@ public class sameForRPG : MonoBehaviour {
 		scoreManage = GameObject.Find ("ScoreManager");
 
 		// Seeds the orbit angles from the camera's current pose so the first LateUpdate does not
-		// snap it.
+		// snap it; the pitch is taken in -180..180, as its limits are.
 		Vector3 angles = cam.transform.localEulerAngles;
 		xDeg = angles.y;
-		yDeg = angles.x;
+		yDeg = angles.x > 180 ? angles.x - 360 : angles.x;
 
 		currentDistance = distance;
 		desiredDistance = distance;
@@ -397,9 +397,10 @@ public class sameForRPG : MonoBehaviour {
 			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
 			angleRight = joystickRight.outputAngleRad * 57.2957795f; 
 
-			if (angleLeft > 0.01 || angleLeft < -0.01) { 
+			if ((angleLeft > 0.01 || angleLeft < -0.01)
+				&& reflect.transform.localScale.x > 0.1f && reflect.transform.localScale.y > 0.1f && reflect.transform.localScale.z > 0.1f) { 
 				// The left stick shrinks and the right stick grows, by 0.1 per axis per step.
-				// Nothing clamps the scale, so it can pass zero and go negative.
+				// Shrinking stops once an axis is down to 0.1, so the scale never reaches zero.
 				reflect.transform.localScale -= new Vector3 (0.1f, 0.1f, 0.1f);
 			} 
 
@@ -505,8 +506,8 @@ public class sameForRPG : MonoBehaviour {
 						xDir = 0f;
 					} 
 					if (allowMouseInputY) { 
-						// Pitch also uses xSpeed; ySpeed is not read.
-						yDeg += yDir * xSpeed * 0.02f; 
+						// Pitch stays within yMinLimit..yMaxLimit, so the camera cannot flip over.
+						yDeg = Mathf.Clamp (yDeg + yDir * ySpeed * 0.02f, yMinLimit, yMaxLimit); 
 						yDir = 0f;
 					} 
 				}

@@ -207,6 +207,8 @@ public class ControlsTests
         wall.transform.position = head + new Vector3(-4.7f, 0, 0);
         World.Frames(); head = rb.transform.position + Vector3.up * 1.7f;
         Assert.Equal(4.2f / Mathf.Cos(20 * Mathf.Deg2Rad) - 0.1f, Vector3.Distance(cam.position, head), 2);
+        Hold(1, 10); Host.Axis("Mouse Y", 10); Host.Mouse(Mid, true); World.Frames(3); // pitch stops at yMaxLimit
+        Assert.Equal(80f, cam.eulerAngles.x, 3);
     }
 
     [Fact]
@@ -353,6 +355,8 @@ public class ControlsTests
         Assert.True(acc[3] && !acc[0] && refl.transform.eulerAngles.y > 0); // turn
         Host.Release(1); Tap(new Vector2(340, 690)); World.Frames();
         Assert.True(acc[7] && refl.transform.localScale.x < 1); // scale: left shrinks
+        World.Frames(20);
+        Assert.Equal(0.1f, refl.transform.localScale.x, 3); // and stops short of zero
         Tap(new Vector2(240, 690)); Hold(0, 10); World.Frames();
         Assert.True(refl.transform.eulerAngles.x > 0); // tilt: stick up tilts a reflector with no tilt
     }
