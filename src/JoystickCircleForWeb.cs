@@ -113,6 +113,8 @@ public class JoystickCircleForWeb : MonoBehaviour
 			float timePercent = Mathf.Clamp(time/timeToReturnBack, 0f,1f);
 			guiThumbFinger.pixelInset = new Rect(initialPositionX + (-initialPositionX) * timePercent, initialPositionY + (-initialPositionY) * timePercent,0f,0f);
 			yield return 0;
+			// A new press ends the return, so the knob stays under the finger.
+			if(lastFingerId != -1) yield break;
 		}
 	}
 		
@@ -133,12 +135,12 @@ public class JoystickCircleForWeb : MonoBehaviour
 		outputAngleRad = Mathf.Atan2(touchPositionFinger.x-positionInitialThumbArea.x,touchPositionFinger.y-positionInitialThumbArea.y);
 		
 		// All curves give 0 at the centre and 1 at the rim. At half radius: Linear 0.5, Cubic
-		// 0.25, Exponential about 0.38.
+		// 0.125, Exponential about 0.38.
 		if(touchComparePosition <= radiusThumbArea){
 			if(forceOutputType == OutputForceType.Linear){
 				outputForce = (touchComparePosition)/(radiusThumbArea);
 			} else if (forceOutputType == OutputForceType.Cubic){
-				outputForce = (touchComparePosition)*(touchComparePosition)/(radiusThumbArea*radiusThumbArea);
+				outputForce = (touchComparePosition)*(touchComparePosition)*(touchComparePosition)/(radiusThumbArea*radiusThumbArea*radiusThumbArea);
 			} else if (forceOutputType == OutputForceType.Exponential){
 				outputForce = ( Mathf.Exp(touchComparePosition/radiusThumbArea) - 1)/(Mathf.Exp(1) - 1);
 			} else {
@@ -162,6 +164,8 @@ public class JoystickCircleForWeb : MonoBehaviour
 			TexturealphaIn.a = alphaInitial + (alphaAfterFadeIn - alphaInitial)*timePercent;
 			guiTextureForFadeIn.color = TexturealphaIn;
 			yield return new WaitForSeconds(0.01f);			
+			// A release ends the fade-in, so the fade-out alone decides the alpha.
+			if(lastFingerId == -1) yield break;
 		}
 		// The loop can end short of or past the target, so the exact alpha is set here.
 		Color thumbOutTexturealphaIn = guiTextureForFadeIn.color;
@@ -181,6 +185,8 @@ public class JoystickCircleForWeb : MonoBehaviour
 			guiTextureForFadeOut.color = TexturealphaInFo;
 			
 			yield return 0;
+			// A new press ends the fade-out, so the fade-in alone decides the alpha.
+			if(lastFingerId != -1) yield break;
 		}
 		Color thumbOutTexturealphaFo = guiTextureForFadeOut.color;
 		thumbOutTexturealphaFo.a = alphaAfterFadeOut;

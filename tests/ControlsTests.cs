@@ -421,7 +421,7 @@ public class ControlsTests
         World.New();
         var cubic = Stick(false, JoystickCircle.OutputForceType.Cubic); var exp = Stick(false, JoystickCircle.OutputForceType.Exponential);
         Host.Touch(0, new Vector2(200, 300)); World.Frames(); Host.Touch(0, new Vector2(251.2f, 300)); World.Frames();
-        Assert.Equal(0.25f, cubic.outputForce, 3);
+        Assert.Equal(0.125f, cubic.outputForce, 3);
         Assert.Equal((Mathf.Exp(0.5f) - 1) / (Mathf.Exp(1) - 1), exp.outputForce, 3);
         Host.Touch(0, new Vector2(400, 300)); World.Frames();
         Assert.True(cubic.outputForce == 1 && exp.outputForce == 1);
