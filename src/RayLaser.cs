@@ -178,9 +178,9 @@ public class RayLaser : MonoBehaviour {
 		if (trs) {
 			if (UpU||DownU||LeftU||RightU||UpD||DownD||LeftD||RightD) {
 				healthScale = scaleObj.GetComponent<EnergyBar>().valueCurrent;
-				// Each physics step with any button held costs 1 Scale energy and, while energy
-				// stays above 1, adds 1 score.
-				healthScale -= 1;
+				// Each physics step with any button held costs 1 Scale energy, down to 1, and,
+				// while energy stays above 1, adds 1 score.
+				if (healthScale > 1) healthScale -= 1;
 				scaleObj.GetComponent<EnergyBar>().valueCurrent = healthScale;
 
 				if (healthScale > 1) {
@@ -234,27 +234,26 @@ public class RayLaser : MonoBehaviour {
 
 			if (UpD){
 				upD = laser.transform.parent.parent.localScale;
-				// No lower bound is applied, so holding a shrink button long enough can drive
-				// scale to zero or negative.
-				upD.y -= scale;
+				// A part stops shrinking once it is down to one step, so its scale stays above zero.
+				if (upD.y > scale) upD.y -= scale;
 				laser.transform.parent.parent.localScale = upD;
 			}
 
 			if (DownD){
 				downD = laser.transform.parent.localScale;
-				downD.y -= scale;
+				if (downD.y > scale) downD.y -= scale;
 				laser.transform.parent.localScale = downD;
 			}
 
 			if (LeftD){
 				leftD = laser.transform.root.GetChild(0).localScale;
-				leftD.x -= scale;
+				if (leftD.x > scale) leftD.x -= scale;
 				laser.transform.root.GetChild(0).localScale = leftD;
 			}
 
 			if (RightD){
 				rightD = laser.transform.root.GetChild(0).GetChild(0).localScale;
-				rightD.x -= scale;
+				if (rightD.x > scale) rightD.x -= scale;
 				laser.transform.root.GetChild(0).GetChild(0).localScale = rightD;
 			}
 		}

@@ -38,7 +38,7 @@ public class Scaling : MonoBehaviour {
 
     /// <summary>
     /// Amount added to or removed from one scale axis per physics step while a button is held;
-    /// nothing clamps the result, so holding long enough passes zero and goes negative.
+    /// an axis stops shrinking once it is down to one step, so it stays above zero.
     /// </summary>
     public float scale = 0.001f;
 
@@ -176,22 +176,22 @@ public class Scaling : MonoBehaviour {
 		if (UpD == true) {
 			Transform House = transform.root.GetChild (0);
 			upD = House.GetChild (0).localScale;
-			upD.y -= scale;
+			if (upD.y > scale) upD.y -= scale;
 			transform.root.GetChild (0).GetChild (0).localScale = upD;
 		}
 		if (DownD == true) {
 			downD = transform.parent.localScale;
-			downD.y -= scale;
+			if (downD.y > scale) downD.y -= scale;
 			transform.parent.localScale = downD;
 		}
 		if (LeftD == true) {
 			leftD = transform.root.localScale;
-			leftD.x -= scale;
+			if (leftD.x > scale) leftD.x -= scale;
 			transform.root.localScale = leftD;
 		}
 		if (RightD == true) {
 			rightD = transform.root.GetChild (0).localScale;
-			rightD.x -= scale;
+			if (rightD.x > scale) rightD.x -= scale;
 			transform.root.GetChild (0).localScale = rightD;
 		}
 	}
