@@ -54,7 +54,7 @@ using UnityEngine;
  
                  // Any one finger lifting clears all three flags, even while other fingers still
                  // hold buttons.
-                 if (touch.phase == TouchPhase.Ended)   // If the fingers finished touching
+                 if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)   // If the fingers finished touching
                  {
                      doJump = moveLeft = moveRight = false;  // Stop all movement
                      // Vector2.zero widens to a Vector3 with z 0, so all motion including falling

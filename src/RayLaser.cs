@@ -132,7 +132,7 @@ public class RayLaser : MonoBehaviour {
 				}
 
 				// end
-				if (touch.phase == TouchPhase.Ended) {
+				if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) {
 					// Any ending touch releases all buttons, even ones still held by another
 					// finger.
 					UpU = false;

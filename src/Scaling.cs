@@ -88,7 +88,7 @@ public class Scaling : MonoBehaviour {
                 }
                 // Any finger lifting clears every flag, including buttons still held by other
                 // fingers.
-                if (ActiveTouch.phase == TouchPhase.Ended)
+                if (ActiveTouch.phase == TouchPhase.Ended || ActiveTouch.phase == TouchPhase.Canceled)
                 {
                     UpU = DownU = LeftU = RightU = UpD = DownD = LeftD = RightD = false;
                 }

@@ -8,7 +8,7 @@ using System.Linq;
 namespace UnityEngine
 {
     public enum RuntimePlatform { LinuxPlayer, Android }
-    public enum TouchPhase { Began, Moved, Stationary, Ended }
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
     public enum KeyCode { Escape, LeftControl }
 
     public struct Touch
