@@ -60,8 +60,8 @@ public class Shooter : MonoBehaviour
 		
 		// The player branch comes first, so while player is true the reflector modes do not steer.
 		if (this.player) { //if player is currently controlling shooter
-			// 57.29578 is 180/π, so π/2 rad gives 90°.
-			angleRight = joystickRight.outputAngleRad * 57.29578f; // converting radian angle to degrees
+			// Mathf.Rad2Deg is 180/π, so π/2 rad gives 90°.
+			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) { //being greater than or less than some value prevents using touch input and joystick which may produce some miniscule value when not being touched
 				
 				transform.rotation = Quaternion.AngleAxis(-angleRight, Vector3.forward * lookSpeed); //make the shooter rotate
@@ -92,7 +92,7 @@ public class Shooter : MonoBehaviour
 			//angleRight is current angle and decoyR is previous
 			decoyR = angleRight;
 
-			angleRight = joystickRight.outputAngleRad * 57.29578f; // converting radian angle to degrees
+			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
 				// Near ±180° the angle wraps from about 179 to -179. A delta there would be around
 				// -358°, so it counts as no movement, as does the first tick of a new press, whose
@@ -119,7 +119,7 @@ public class Shooter : MonoBehaviour
 			//same as reflector control except reflectorSelf is the op
 			decoyR = angleRight;
 
-			angleRight = joystickRight.outputAngleRad * 57.29578f; // converting radian angle to degrees
+			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
 				if(angleRight>170f ||angleRight<-170f || decoyR==0f){ //if angle goes beneath or above some value made an abnormal jump so this created to prevent abnormal rotate
 					angles=0f;

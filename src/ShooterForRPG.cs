@@ -107,7 +107,7 @@ public class ShooterForRPG : MonoBehaviour
         else if (reflector == true && accesses[2] && accesses[0])
         {
             // Converts radians to degrees, so angleRight is in -180..180.
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
             // The up, down, left and right sectors overlap between 45 and 70 degrees; order of the
             // else-if chain decides, so 60 counts as the 45..135 sector.
             if (angleRight > 45 && angleRight < 135)
@@ -135,7 +135,7 @@ public class ShooterForRPG : MonoBehaviour
             // Keeps the previous step's angle so the turn applied is the change in joystick angle
             // between steps.
             decoyR = angleRight;
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {
@@ -163,7 +163,7 @@ public class ShooterForRPG : MonoBehaviour
         if (boat == true)
         {
             
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
             // The boat is looked up again every step, so whichever object currently carries the
             // Boat tag is steered.
             Boats = GameObject.FindWithTag("Boat");

@@ -56,7 +56,7 @@ public class ShooterForWeb : MonoBehaviour
 
         if (player == true)
         {
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
 
             if (angleRight > 0.01 || angleRight < -0.01)
@@ -112,7 +112,7 @@ public class ShooterForWeb : MonoBehaviour
             // degrees.
             decoyR = angleRight;
 
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {
@@ -139,7 +139,7 @@ public class ShooterForWeb : MonoBehaviour
         {
             decoyR = angleRight;
 
-            angleRight = joystickRight.outputAngleRad * 57.29578f;
+            angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {

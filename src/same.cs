@@ -62,7 +62,7 @@ public class same : MonoBehaviour
         }
         if (player == true)
         {
-            angleLeft = joystickLeft.outputAngleRad * 57.29578f;
+            angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg;
             if (antiG == false)
             {
                 // playerRotator records that anti-gravity setup was applied, so restoring it runs
@@ -186,7 +186,7 @@ public class same : MonoBehaviour
         }
         else if (reflector == true)
         {
-            angleLeft = joystickLeft.outputAngleRad * 57.29578f;
+            angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg;
             if (angleLeft > 45 && angleLeft < 135)
             {
                 reflect.transform.root.GetComponent<Rigidbody>().AddForce(new Vector3(moveSpeed * dragSpeed * Time.deltaTime, 0, 0));
@@ -208,7 +208,7 @@ public class same : MonoBehaviour
         }
         else if (reflectorSelf == true)
         {
-            angleLeft = joystickLeft.outputAngleRad * 57.29578f;
+            angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg;
             if (angleLeft > 45 && angleLeft < 135)
             {
                 reflect.transform.GetComponent<Rigidbody>().AddForce(new Vector3(moveSpeed * dragSpeed * Time.deltaTime, 0, 0));

@@ -284,10 +284,10 @@ public class sameForRPG : MonoBehaviour {
 
 		#region player
 		if (player) { 
-			// Converts radians to degrees: 1.5708 rad × 57.2957795 = 90. 0 is the idle value,
+			// Converts radians to degrees: 1.5708 rad gives 90. 0 is the idle value,
 			// which is why several ranges exclude it.
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
-			angleRight = joystickRight.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
+			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; 
 
 			// The left stick is split into four sectors: about ±90 strafes, near 0 moves forward,
 			// and beyond ±130 moves back. The strafe sectors also feed horizontal mouse motion
@@ -346,7 +346,7 @@ public class sameForRPG : MonoBehaviour {
 		#region Reflector 
 		else if (reflector && accesses [1] && accesses [0]) { 
 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 
 			if (angleLeft > 45 && angleLeft < 135) { 
 				reflect.transform.GetComponent<Rigidbody> ().AddForce (new Vector3 (moveSpeed * dragSpeed * Time.deltaTime, 0, 0)); 
@@ -364,7 +364,7 @@ public class sameForRPG : MonoBehaviour {
 		else if (reflector && accesses [3]) { 
 
 			if (accesses [4]) { 
-				angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+				angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 				if (angleLeft > -70 && angleLeft < 70 && angleLeft != 0) { 
 					// Quaternion.x is a component of the quaternion, not an angle in degrees. The
 					// +1 keeps the tilt turning even when the x component is 0.
@@ -377,7 +377,7 @@ public class sameForRPG : MonoBehaviour {
 			} 
 
 			if (accesses [5]) { 
-				angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+				angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 				if (angleLeft > 45 && angleLeft < 135) { 
 					angles = reflect.transform.rotation.y; 
 					// The +1 keeps yaw turning even when the y component is 0.
@@ -394,8 +394,8 @@ public class sameForRPG : MonoBehaviour {
 		#region ReflectorObject2
 		else if (reflector && accesses [7]) { 
 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
-			angleRight = joystickRight.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
+			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; 
 
 			if ((angleLeft > 0.01 || angleLeft < -0.01)
 				&& reflect.transform.localScale.x > 0.1f && reflect.transform.localScale.y > 0.1f && reflect.transform.localScale.z > 0.1f) { 
@@ -416,7 +416,7 @@ public class sameForRPG : MonoBehaviour {
 		}
 
 		if (boat) { 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f;
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg;
 
 			// Re-found every step. FindWithTag returns the first tagged object, so only one "Boat"
 			// should be active.

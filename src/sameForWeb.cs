@@ -53,7 +53,7 @@ public class sameForWeb : MonoBehaviour {
 
 
 		if (player == true) { 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 
 			if (antiG == false) { 
 				// playerRotator records that the inverted state was applied, so leaving antiG
@@ -148,7 +148,7 @@ public class sameForWeb : MonoBehaviour {
 		
 		else if (reflector) { 
 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 
 			if (angleLeft > 45 && angleLeft < 135) { 
 				// Reflector mode pushes the root Rigidbody of the touched object, while
@@ -165,7 +165,7 @@ public class sameForWeb : MonoBehaviour {
 
 		else if (reflectorSelf == true) { 
 
-			angleLeft = joystickLeft.outputAngleRad * 57.2957795f; 
+			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
 
 			if (angleLeft > 45 && angleLeft < 135) { 
 				reflect.transform.GetComponent<Rigidbody> ().AddForce (new Vector3 (moveSpeed * dragSpeed * Time.deltaTime, 0, 0)); 
