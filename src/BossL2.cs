@@ -38,7 +38,7 @@ public class BossL2 : MonoBehaviour
                 // coinGems is never reset, so the reward drops only once per lifetime of this
                 // component, even if Boss is sent again.
                 bossCanvas.SetActive(false);
-                StartCoroutine(DoSomething());
+                StartCoroutine(DropReward());
                 coinGems = true;
             }
         }
@@ -55,7 +55,7 @@ public class BossL2 : MonoBehaviour
     /// about 3 s. WaitForSeconds uses scaled time, so a timeScale of 0 halts the drop midway. The
     /// spawner position is read at each spawn.
     /// </summary>
-    private IEnumerator DoSomething()
+    private IEnumerator DropReward()
     {
         // The first item appears 0.1 s after the boss dies.
         yield return new WaitForSeconds(0.1f);

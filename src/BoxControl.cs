@@ -10,10 +10,10 @@ public class BoxControl : MonoBehaviour {
 
     void Start()
     {
-        StartCoroutine(Dos());
+        StartCoroutine(HideSplash());
     }
 
-    IEnumerator Dos()
+    IEnumerator HideSplash()
     {
         // Splash hides after 3 seconds regardless of input.
         yield return new WaitForSeconds(3);

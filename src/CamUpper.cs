@@ -117,12 +117,12 @@ public class CamUpper : MonoBehaviour
                 waterfall.SetActive(true);
                 blue.GetComponent<sameForRPG>().enabled = false;
                 shooter.GetComponent<ShooterForRPG>().enabled = false;
-                // Clearing only FreezePositionY lets the iTween move raise the boat; DoSomething
+                // Clearing only FreezePositionY lets the iTween move raise the boat; EndLift
                 // freezes it again after six seconds.
                 boat.GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
                 iTween.MoveBy(waterBlock1, iTween.Hash("z", 1050, "time", 6, "easeType", "linear"));
                 iTween.MoveBy(boat, iTween.Hash("y", Upp1, "time", 6, "easeType", "linear"));
-                StartCoroutine(DoSomething());
+                StartCoroutine(EndLift());
                 U1 = true;
             }
             if (hit.collider.gameObject.CompareTag("XYBlock") && hit.collider.gameObject.name == "Upper2" && U2)
@@ -136,7 +136,7 @@ public class CamUpper : MonoBehaviour
                 boat.GetComponent<Rigidbody>().constraints = ~RigidbodyConstraints.FreezePositionY;
                 iTween.MoveBy(waterBlock2, iTween.Hash("z", 1500, "time", 6, "easeType", "linear"));
                 iTween.MoveBy(boat, iTween.Hash("y", Upp2, "time", 6, "easeType", "linear"));
-                StartCoroutine(DoSomething());
+                StartCoroutine(EndLift());
                 U2 = false;
             }
             if (hit.collider.gameObject.CompareTag("XYBlock") && hit.collider.gameObject.name == "Upper3" && U3)
@@ -152,7 +152,7 @@ public class CamUpper : MonoBehaviour
                 boat.transform.GetChild(0).GetChild(0).tag = "Untagged";
                 iTween.MoveBy(waterBlock3, iTween.Hash("z", 1500, "time", 6, "easeType", "linear"));
                 iTween.MoveBy(boat, iTween.Hash("y", Upp3, "time", 6, "easeType", "linear"));
-                StartCoroutine(DoSomething());
+                StartCoroutine(EndLift());
                 U3 = false;
             }
         }
@@ -162,7 +162,7 @@ public class CamUpper : MonoBehaviour
     /// The six-second wait matches the iTween lift time; changing one without the other leaves the
     /// boat unlocked or frozen mid-move.
     /// </summary>
-    IEnumerator DoSomething()
+    IEnumerator EndLift()
     {
         yield return new WaitForSeconds(6);
         waterfall.SetActive(false);

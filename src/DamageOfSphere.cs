@@ -7,14 +7,14 @@ public class DamageOfSphere : MonoBehaviour
     {
         if (other.gameObject.tag == "Enemy")
         {
-            StartCoroutine(DoSomething(other.gameObject));
+            StartCoroutine(KillAfterDelay(other.gameObject));
         }
     }
     /// <summary>
     /// The enemy dies 2 s after contact if it still exists. An enemy destroyed earlier compares
     /// false and is skipped.
     /// </summary>
-    private IEnumerator DoSomething(GameObject enemy)
+    private IEnumerator KillAfterDelay(GameObject enemy)
     {
         yield return new WaitForSeconds(2f);
         if (enemy)

@@ -12,11 +12,11 @@ public class ESpawn : MonoBehaviour {
         // several may overlap and activate the set more than once.
         if (Trig == null && some)
         {
-            StartCoroutine(DoSomething());
+            StartCoroutine(WakeEnemies());
         }
     }
 
-    IEnumerator DoSomething()
+    IEnumerator WakeEnemies()
     {        
         yield return new WaitForSeconds(3);
         foreach (GameObject obj in es)

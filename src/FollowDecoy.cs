@@ -45,12 +45,12 @@ public class FollowDecoy : MonoBehaviour {
   void Awake() {
     saveManager = GameObject.Find ("SaveManager");
     // SaveEnablers true asks SaveManager to push its enabler data; it is switched back off one
-    // second later in Dos.
+    // second later in StopSaveEnablers.
     saveManager.SendMessage ("SaveEnablers", true);
-    StartCoroutine (Dos ());
+    StartCoroutine (StopSaveEnablers ());
   }
 
-  IEnumerator Dos () {
+  IEnumerator StopSaveEnablers () {
     yield return new WaitForSeconds (1f);
     saveManager.SendMessage ("SaveEnablers", false);
   }
@@ -187,52 +187,52 @@ public class FollowDecoy : MonoBehaviour {
                         // Brown, Orange, Purple, Gold, so the inspector array needs at least nine
                         // entries.
                         scrollWindows[0].SetActive (true);
-                        // blockerUI stays on for 1.2 seconds via Do3, presumably so the same tap
-                        // does not reach elements behind the opened window.
+                        // blockerUI stays on for 1.2 seconds via ReleaseBlocker, presumably so the
+                        // same tap does not reach elements behind the opened window.
                         blockerUI.SetActive (true);
-                        StartCoroutine (Do3 ());
+                        StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "YellowW") {        
                         scrollWindows[1].SetActive (true);
                         blockerUI.SetActive (true);
-                        StartCoroutine (Do3 ());
+                        StartCoroutine (ReleaseBlocker ());
                     }
                     // if Red Gem is clicked then active the Red Enemies' abilties scroll window (includes how to recognize them)
                     if (hit.collider.gameObject.name == "RedW") {             
                       scrollWindows[2].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "GreenW") {             
                       scrollWindows[3].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "PinkW") {             
                       scrollWindows[4].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "BrownW") {             
                       scrollWindows[5].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "OrangeW") {             
                       scrollWindows[6].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                     if (hit.collider.gameObject.name == "PurpleW") {             
                       scrollWindows[7].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
 
                     if (hit.collider.gameObject.name == "GoldW") {             
                       scrollWindows[8].SetActive (true);
                       blockerUI.SetActive (true);
-                      StartCoroutine (Do3 ());
+                      StartCoroutine (ReleaseBlocker ());
                     }
                 }
             }
@@ -398,7 +398,7 @@ public class FollowDecoy : MonoBehaviour {
     /// <summary>
     /// Releases the input blocker set when a scroll window opens.
     /// </summary>
-    IEnumerator Do3 () {
+    IEnumerator ReleaseBlocker () {
       yield return new WaitForSeconds (1.2f);
       blockerUI.SetActive (false);
     }

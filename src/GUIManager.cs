@@ -167,24 +167,24 @@ public class GUIManager : MonoBehaviour
 		{
 			SButton.SetActive(false);
 			Sphere.SetActive (false);
-			StartCoroutine (Do1 ());
+			StartCoroutine (NextPressShows ());
 		}
 		if (on) 
 		{
 			SButton.SetActive(true);
 			Sphere.SetActive (true);
-			StartCoroutine (Do2 ());
+			StartCoroutine (NextPressHides ());
 		}
 	}
 
-	IEnumerator Do1()
+	IEnumerator NextPressShows()
 	{
 		yield return new WaitForSeconds(1f);
 
 		on = true;
 		off = false;
 	}
-	IEnumerator Do2()
+	IEnumerator NextPressHides()
 	{
 		yield return new WaitForSeconds(1f);
 

@@ -50,7 +50,7 @@ public class LevelEnd : MonoBehaviour {
 					camFPS.SetActive(false);
 					camUpper.SetActive(true);
 				}
-				StartCoroutine(Dos());
+				StartCoroutine(EndAfterLift());
 			}
 			else if(enemies.Length != 0) {
 				enemyLeftUI.SetActive(true);
@@ -61,7 +61,7 @@ public class LevelEnd : MonoBehaviour {
 	/// <summary>
 	/// Waits four seconds so the lift and the camera switch can play before the end screen appears.
 	/// </summary>
-	IEnumerator Dos() {
+	IEnumerator EndAfterLift() {
 		yield return new WaitForSeconds(4);
 		GameObject.Find("TheENDW").SendMessage("enableEND", true);
 	}

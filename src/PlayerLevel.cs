@@ -12,10 +12,10 @@ public class PlayerLevel : MonoBehaviour {
   // if a level is "enabled" then its number is send to the SaveManager
   void Start () {
     saveManager = GameObject.Find ("SaveManager");
-    StartCoroutine (Dos ());
+    StartCoroutine (SendHeroNumber ());
   }
 
-  IEnumerator Dos () {
+  IEnumerator SendHeroNumber () {
     // The two-second wait lets FollowDecoy apply the enablers first; SaveManager is looked up
     // again in case it was not found in Start.
     yield return new WaitForSeconds (2);

@@ -21,11 +21,11 @@ public class Sector3W9 : MonoBehaviour
         {
             // Each player entry starts another sequence; overlapping runs just repeat SetActive
             // calls.
-            StartCoroutine(Dos());
+            StartCoroutine(HidePlaces());
         }
     }
 
-    IEnumerator Dos()
+    IEnumerator HidePlaces()
     {
         // Waits of two seconds between steps, so the last hide comes twelve seconds after entry.
         yield return new WaitForSeconds(2.0f);

@@ -52,7 +52,7 @@ public class SpawnCall : MonoBehaviour {
 			// Is the thing that I hit tagged Player?
 			if(BinGo.collider.gameObject.CompareTag("Player"))
 			{
-				StartCoroutine(DoSomething());
+				StartCoroutine(Gems());
 				StartCoroutine(Coins());
 				// Set in the same step that starts the coroutines, so the next FixedUpdate cannot
 				// start a second burst.
@@ -65,7 +65,7 @@ public class SpawnCall : MonoBehaviour {
 	/// Ten gems, 0.1 s apart: the first at 0.1 s and the last at 1.0 s. The spawner position is
 	/// read on each spawn, so a moving spawner spreads the gems.
 	/// </summary>
-	private IEnumerator DoSomething()
+	private IEnumerator Gems()
 	{
 		yield return new WaitForSeconds (0.1f);
 		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);

@@ -12,15 +12,15 @@ public int i = 1;
 private bool sins = true;
 // if level number1 per world has been passed then Story 2 is interactable
 	void FixedUpdate () {
-      // sins keeps this from starting more coroutines once Do1 has run, though a few may start
-      // during its 0.1 second wait.
+      // sins keeps this from starting more coroutines once UnlockThirdStory has run, though a few
+      // may start during its 0.1 second wait.
       if ((sins == true) && (som [0].GetComponent <Button> ().interactable == true)) {
         som [1].GetComponent <Button> ().interactable = true;
-        StartCoroutine (Do1 ());
+        StartCoroutine (UnlockThirdStory ());
       }
 	}
 
-  IEnumerator Do1 () {
+  IEnumerator UnlockThirdStory () {
     yield return new WaitForSeconds (0.1f);
     // if 100+ levels of previous world has been played then all the stories for the next world become intractable
     if (i >= 100) {

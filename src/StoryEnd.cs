@@ -14,11 +14,11 @@ public class StoryEnd : MonoBehaviour {
 		saveManager = GameObject.Find ("SaveManager");
 		// SaveEnablers is sent true now and false 0.1 s later.
 		saveManager.SendMessage("SaveEnablers",true);
-    StartCoroutine(Doing());
-    StartCoroutine(Dos());
+    StartCoroutine(StopSaveEnablers());
+    StartCoroutine(ShowImages());
   }
 
-  private IEnumerator Doing()
+  private IEnumerator StopSaveEnablers()
   {
     yield return new WaitForSeconds(0.1f);
     saveManager.SendMessage("SaveEnablers", false);
@@ -28,7 +28,7 @@ public class StoryEnd : MonoBehaviour {
   /// Shows image[1] to image[17] one per tt seconds. With tt = 3.5, the last one appears at 59.5 s.
   /// At that same moment image[0] and image[18] appear, and image[19] and image[20] are hidden.
   /// </summary>
-  private IEnumerator Dos()
+  private IEnumerator ShowImages()
   {
     yield return new WaitForSeconds(tt);
     image[1].SetActive(true);

@@ -28,14 +28,14 @@ public class StoryStart : MonoBehaviour {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [4].GetComponent<Text> ().text = "Where were you?";
-			StartCoroutine (Do1 ());		
+			StartCoroutine (Step1 ());		
 		}
 
 		if (i == 2) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [5].GetComponent<Text> ().text = "What happened to you?";
-			StartCoroutine (Do2 ());		
+			StartCoroutine (Step2 ());		
 		}
 
 		if (i == 3) {
@@ -43,38 +43,38 @@ public class StoryStart : MonoBehaviour {
 			story [7].SetActive (false);
 			story [5].GetComponent<Text> ().text = string.Empty;
 			story [4].GetComponent<Text> ().text = "We tried to fight back,using our powers.";
-			StartCoroutine (Do3 ());		
+			StartCoroutine (Step3 ());		
 		}
 		if (i == 4) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [4].GetComponent<Text> ().text = "Most of them left.";
-			StartCoroutine (Do4 ());		
+			StartCoroutine (Step4 ());		
 		}
 		if (i == 5) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [4].GetComponent<Text> ().text = "Few of them went below our grounds.";
-			StartCoroutine (Do5 ());		
+			StartCoroutine (Step5 ());		
 		}
 		if (i == 6) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [4].GetComponent<Text> ().text = "You are our only hope now.";
-			StartCoroutine (Do6 ());		
+			StartCoroutine (Step6 ());		
 		}
 		if (i == 7) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [4].GetComponent<Text> ().text = "First go below our grounds,";
-			StartCoroutine (Do7 ());		
+			StartCoroutine (Step7 ());		
 		}
 		if (i == 8) {
 			story [6].SetActive (false);
 			story [7].SetActive (false);
 			story [5].GetComponent<Text> ().text = string.Empty;
 			story [4].GetComponent<Text> ().text = "Here, take my TransRoScale powers.";
-			StartCoroutine (Do8 ());		
+			StartCoroutine (Step8 ());		
 		}
 	}
 
@@ -98,10 +98,10 @@ public class StoryStart : MonoBehaviour {
 		story [3].SetActive (false);
 		story [0].GetComponent<Text> ().text = string.Empty;
 		story [1].GetComponent<Text> ().text = "we've spent years decoding those books,";
-		StartCoroutine (Storyi ());
+		StartCoroutine (NarrateStory ());
 	}
 
-	private IEnumerator Storyi()
+	private IEnumerator NarrateStory()
 	{
 		yield return new WaitForSeconds (3f);
 		story [1].GetComponent<Text> ().text = "to learn how to use TransRoScale powers.";
@@ -121,9 +121,9 @@ public class StoryStart : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Each DoN sets i to N+1 only after its last line. The step cannot advance early.
+	/// Each StepN sets i to N+1 only after its last line. The step cannot advance early.
 	/// </summary>
-	private IEnumerator Do1()
+	private IEnumerator Step1()
 	{
 		yield return new WaitForSeconds (3f);
 		story [5].GetComponent<Text> ().text = "I went to the forest.";
@@ -134,7 +134,7 @@ public class StoryStart : MonoBehaviour {
 		i = 2;
 
 	}
-	private IEnumerator Do2()
+	private IEnumerator Step2()
 	{
 		yield return new WaitForSeconds (3f);
 		story [5].GetComponent<Text> ().text = "what happened to our people?";
@@ -150,7 +150,7 @@ public class StoryStart : MonoBehaviour {
 		story [7].SetActive (true);
 		i = 3;
 	}
-	private IEnumerator Do3()
+	private IEnumerator Step3()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "But the witchers cast a spell on us.";
@@ -163,7 +163,7 @@ public class StoryStart : MonoBehaviour {
 		i = 4;
 
 	}
-	private IEnumerator Do4()
+	private IEnumerator Step4()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "They took our people,";
@@ -178,7 +178,7 @@ public class StoryStart : MonoBehaviour {
 		i = 5;
 
 	}
-	private IEnumerator Do5()
+	private IEnumerator Step5()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "to retrieve remaining things.";
@@ -187,7 +187,7 @@ public class StoryStart : MonoBehaviour {
 		i = 6;
 
 	}
-	private IEnumerator Do6()
+	private IEnumerator Step6()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "only you can save our people.";
@@ -200,7 +200,7 @@ public class StoryStart : MonoBehaviour {
 		i = 7;
 
 	}
-	private IEnumerator Do7()
+	private IEnumerator Step7()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "eliminate all of them";
@@ -215,7 +215,7 @@ public class StoryStart : MonoBehaviour {
 	/// Final step. It shows story[8] and story[9] instead of story[6] and story[7], and leaves i at
 	/// 9.
 	/// </summary>
-	private IEnumerator Do8()
+	private IEnumerator Step8()
 	{
 		yield return new WaitForSeconds (3f);
 		story [4].GetComponent<Text> ().text = "use them wisely & maintain your health.";

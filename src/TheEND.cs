@@ -34,12 +34,12 @@ public class TheEND : MonoBehaviour
 	void Start()
 	{
 		saveManager = GameObject.Find ("SaveManager");
-		// Start sends SaveEnablers true, and Dos sends false 0.1 s later. SaveManager is expected
-		// to apply saved state, including Store(), in between, so that Dos reads slots that are
-		// already restored.
+		// Start sends SaveEnablers true, and ShowOwnedTiers sends false 0.1 s later. SaveManager is
+		// expected to apply saved state, including Store(), in between, so that ShowOwnedTiers reads
+		// slots that are already restored.
 		saveManager.SendMessage ("SaveEnablers", true);
 
-		StartCoroutine (Dos());
+		StartCoroutine (ShowOwnedTiers());
 
 	}
 
@@ -48,7 +48,7 @@ public class TheEND : MonoBehaviour
 	/// each group of five. Order matters: the checks run from the top tier down, so the highest
 	/// owned tier wins. If no slot in a group is active, that group is left unchanged.
 	/// </summary>
-	IEnumerator Dos()
+	IEnumerator ShowOwnedTiers()
 	{
 		yield return new WaitForSeconds(0.1f);
 		saveManager.SendMessage ("SaveEnablers", false);

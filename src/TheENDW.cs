@@ -54,11 +54,11 @@ public class TheENDW : MonoBehaviour
 		saveManager = GameObject.Find ("SaveManager");
 		saveManager.SendMessage ("SaveEnablers", true);
 
-		StartCoroutine (Dos());
+		StartCoroutine (ShowOwnedTiers());
 
 	}
 
-	IEnumerator Dos()
+	IEnumerator ShowOwnedTiers()
 	{
 		yield return new WaitForSeconds(0.1f);
 		saveManager.SendMessage ("SaveEnablers", false);

@@ -259,13 +259,13 @@ public class same : MonoBehaviour
     }
     void CoinGem(bool sss)
     {
-        StartCoroutine(Dos());
+        StartCoroutine(CoinGemBurst());
 
     }
     /// <summary>
     /// Spawns five coins then three blue gems at coinGem, 0.1 s apart, about 0.8 s in total.
     /// </summary>
-    IEnumerator Dos()
+    IEnumerator CoinGemBurst()
     {
         Transform coinPrefab = PoolManager.Pools["Lasers"].prefabs["Coin"];
 
