@@ -51,12 +51,12 @@ public class AntiG : MonoBehaviour {
     /// <summary>
     /// AGA and OffAG are SendMessage targets; their flags are applied on the next physics step.
     /// </summary>
-    void AGA(bool bool4)
+    void AGA(bool available)
     {
-        aga = bool4;
+        aga = available;
     }
-    void OffAG(bool bool1)
+    void OffAG(bool off)
     {
-        offag = bool1;
+        offag = off;
     }
     }

@@ -46,9 +46,9 @@ public class BossL2 : MonoBehaviour
     /// <summary>
     /// Until this receives true, no bar is shown and no reward drops.
     /// </summary>
-    void Boss (bool bos)
+    void Boss (bool active)
     {
-        bossActive = bos;
+        bossActive = active;
     }
     /// <summary>
     /// Spawns 30 items, alternating gem then coin (15 of each), 0.1 s apart, so the drop takes

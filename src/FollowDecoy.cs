@@ -349,16 +349,16 @@ public class FollowDecoy : MonoBehaviour {
     /// <summary>
     /// Receiver for the SaveManager message; keeps the array reference rather than a copy.
     /// </summary>
-    void LevelEnablers (bool[] some) {
-      levelEnabler = some;
+    void LevelEnablers (bool[] enablers) {
+      levelEnabler = enablers;
     }
 
     /// <summary>
     /// Float equality works only because perDecoy is assigned these same literals; any other value
     /// shows no home. Earlier homes are not restored when a new one is shown.
     /// </summary>
-    void PlayerPos (bool tom) {
-        if (tom == true) {
+    void PlayerPos (bool arrived) {
+        if (arrived == true) {
           if (perDecoy == 0.1f) {
             homes [0].SetActive (true);
             enemyHomes [0].SetActive (false);

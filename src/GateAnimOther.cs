@@ -14,12 +14,12 @@ public class GateAnimOther : MonoBehaviour
             some1 = some2 = false;
         }
     }
-    void Pink (bool boo1)
+    void Pink (bool arrived)
     {
-        some1 = boo1;
+        some1 = arrived;
     }
-    void White (bool boo2)
+    void White (bool arrived)
     {
-        some2 = boo2;
+        some2 = arrived;
     }
 }

@@ -105,12 +105,12 @@ public class MultipleFire : MonoBehaviour {
 	/// Mus and Checker are reached by SendMessage by name; renaming them silently stops the
 	/// messages.
 	/// </summary>
-	void Mus(bool soome2)
+	void Mus(bool on)
 	{
-		music = soome2;
+		music = on;
 	}
-	void Checker(bool soome1)
+	void Checker(bool on)
 	{
-		enemyChecker = soome1;
+		enemyChecker = on;
 	}
 }

@@ -52,12 +52,12 @@ public class PeopleMoveS : MonoBehaviour {
 		}
 	}
 	
-	void Move(bool bool3) {
-		move = bool3;
+	void Move(bool on) {
+		move = on;
 	}
 	
-	void Stay(bool bool4) {
-		stay = bool4;
+	void Stay(bool on) {
+		stay = on;
 	}	
 	
 	void OnTriggerEnter(Collider other) {

@@ -217,9 +217,9 @@ public class SaveManager : MonoBehaviour
 		ES2.Save (bl, "file.txt?tag=LightBlues");
 	}
 
-	void StoreSlots(bool[] some)
+	void StoreSlots(bool[] slots)
 	{
-		ES2.Save (some, "file.txt?tag=Store");
+		ES2.Save (slots, "file.txt?tag=Store");
 	}
 
 	void WorldLevels(int i)
@@ -237,9 +237,9 @@ public class SaveManager : MonoBehaviour
 		ES2.Save (peopleCount, "file.txt?tag=BluePeople");
 	}
 
-	void SaveEnablers(bool soome)
+	void SaveEnablers(bool on)
 	{
-		SaveEnabler = soome;
+		SaveEnabler = on;
 	}
 
 	void PerDecoy(float per)

@@ -8,10 +8,10 @@ public class ScoreManager : MonoBehaviour
 	/// Enemy adds 100 and Crate adds 50, written straight into the EnergyBar; any other string adds
 	/// nothing.
 	/// </summary>
-	void AddScore(string obj)
+	void AddScore(string senderTag)
 	{
 		
-		if(obj == "Enemy")
+		if(senderTag == "Enemy")
 		{
 			Score = this.GetComponent<EnergyBar>().valueCurrent;
 			
@@ -19,7 +19,7 @@ public class ScoreManager : MonoBehaviour
 			this.GetComponent<EnergyBar>().valueCurrent = Score;
 		}
 		
-		if(obj == "Crate")
+		if(senderTag == "Crate")
 		{
 			Score = this.GetComponent<EnergyBar>().valueCurrent;
 			

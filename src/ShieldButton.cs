@@ -207,34 +207,34 @@ public class ShieldButton : MonoBehaviour
         { SaveEnabler = false; audios.Play(); StartCoroutine(FadeAudio(fadeTime, Fade.In)); }
     }
 
-    private void SaveEnablers(bool soome1)
+    private void SaveEnablers(bool on)
     {
-        if (musicE[0]) { SaveEnabler = soome1; }
+        if (musicE[0]) { SaveEnabler = on; }
     }
-    private void attackMusic(bool soome2)
+    private void attackMusic(bool on)
     {
-        if (musicE[0]) { attack = soome2; attackBool = !attack; }
+        if (musicE[0]) { attack = on; attackBool = !attack; }
     }
-    private void Music(bool soome3)
+    private void Music(bool on)
     {
-        if (musicE[0]) { music = soome3; musicBool = !music; }
+        if (musicE[0]) { music = on; musicBool = !music; }
     }
     /// <summary>
     /// Saves before assigning, so the stored file and memory hold the same array reference.
     /// </summary>
-    private void MusicEnabler(bool[] mus)
+    private void MusicEnabler(bool[] settings)
     {
-        ES2.Save(mus, "file.txt?tag=Music");
-        musicE = mus;
+        ES2.Save(settings, "file.txt?tag=Music");
+        musicE = settings;
     }
-    private void OnlyMusic(bool muss)
+    private void OnlyMusic(bool option)
     {
-        musicOption = muss;
+        musicOption = option;
     }
 
-    private void OnlySound(bool muss)
+    private void OnlySound(bool option)
     {
-        soundOption = muss;
+        soundOption = option;
     }
 
     private enum Fade

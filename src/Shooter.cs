@@ -139,23 +139,23 @@ public class Shooter : MonoBehaviour
 
 
 
-	private void Trans1(bool bool1){ //to convert different control states
-		player = bool1;	
+	private void Trans1(bool on){ //to convert different control states
+		player = on;	
 	}
 
-	private void Trans2(bool bool2){ //to convert different control states
-		reflector = bool2;
+	private void Trans2(bool on){ //to convert different control states
+		reflector = on;
 	}
 
-	private void Trans3(bool bool3){ //to convert different control states
-		reflectorSelf = bool3;
+	private void Trans3(bool on){ //to convert different control states
+		reflectorSelf = on;
 	}
 
-	private void AntiG(bool bool4){ //to convert different control states
-		antiG = bool4;
+	private void AntiG(bool on){ //to convert different control states
+		antiG = on;
 	}
 
-	private void TransObj(GameObject reflec){ //to set current reflector object
-		reflect = reflec;
+	private void TransObj(GameObject chosen){ //to set current reflector object
+		reflect = chosen;
 	}
 }

@@ -206,28 +206,28 @@ public class ShooterForRPG : MonoBehaviour
             }
         }
     }
-    void Trans1(bool bool1)
+    void Trans1(bool on)
     {
-        player = bool1;
+        player = on;
     }
-    void Trans2(bool bool2)
+    void Trans2(bool on)
     {
-        reflector = bool2;
+        reflector = on;
     }
-    void TransObj(GameObject reflec)
+    void TransObj(GameObject chosen)
     {
-        reflect = reflec;
+        reflect = chosen;
     }
-    void Access(bool[] some)
+    void Access(bool[] access)
     {
-        accesses = some;
+        accesses = access;
     }
-    void Boat(bool bool5)
+    void Boat(bool on)
     {
-        boat = bool5;
+        boat = on;
     }
-    void BoatBlock(bool bool6)
+    void BoatBlock(bool on)
     {
-        boatBlock = bool6;
+        boatBlock = on;
     }
 }

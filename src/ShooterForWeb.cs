@@ -160,26 +160,26 @@ public class ShooterForWeb : MonoBehaviour
         }
     }
 
-    void Trans1(bool bool1)
+    void Trans1(bool on)
     {
-        player = bool1;
+        player = on;
     }
 
-    void Trans2(bool bool2)
+    void Trans2(bool on)
     {
-        reflector = bool2;
+        reflector = on;
     }
-    void Trans3(bool bool3)
+    void Trans3(bool on)
     {
-        reflectorSelf = bool3;
+        reflectorSelf = on;
     }
-    void AntiG(bool bool4)
+    void AntiG(bool on)
     {
-        antiG = bool4;
+        antiG = on;
     }
 
-    void TransObj(GameObject reflec)
+    void TransObj(GameObject chosen)
     {
-        reflect = reflec;
+        reflect = chosen;
     }
 }

@@ -56,11 +56,11 @@ public class StayOnReflector : MonoBehaviour {
 	    Gizmos.DrawSphere(blueStay.transform.position, radius); //get the characters position.
 	}
 	
-	void Stay(bool bool1) {
-		staying = bool1;
+	void Stay(bool on) {
+		staying = on;
 	}
 	
-	void NoStay(bool bool2) {
-		nostaying = bool2;
+	void NoStay(bool on) {
+		nostaying = on;
 	}
 }

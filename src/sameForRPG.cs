@@ -556,35 +556,35 @@ public class sameForRPG : MonoBehaviour {
 
 	#region UpdateStartFunctions
 
-	void Trans1(bool bool1) { 
-		player = bool1; 
+	void Trans1(bool on) { 
+		player = on; 
 	}
 
-	void Trans2(bool bool2) { 
-		TextureAlpha = reflector = bool2; 
+	void Trans2(bool on) { 
+		TextureAlpha = reflector = on; 
 	}
 
-	void TransObj(GameObject reflec) { 
-		reflect = reflec; 
+	void TransObj(GameObject chosen) { 
+		reflect = chosen; 
 	}
 
 	/// <summary>
 	/// Keeps the caller's array rather than a copy.
 	/// </summary>
-	void Access(bool[] some) { 
-		accesses = some; 
+	void Access(bool[] access) { 
+		accesses = access; 
 	}
 
-	void Boat(bool bool5) { 
-		boat = bool5; 
+	void Boat(bool on) { 
+		boat = on; 
 	}
 
-	void BoatBlock(bool bool6) { 
-		boatBlock = bool6;
+	void BoatBlock(bool on) { 
+		boatBlock = on;
 	}
 
-	void BlueJump(bool bool6) { 
-		blueJump = bool6; 
+	void BlueJump(bool on) { 
+		blueJump = on; 
 	}
 
 	/// <summary>

@@ -180,24 +180,24 @@ public class sameForWeb : MonoBehaviour {
 	}
 		
 
-	void Trans1(bool bool1) { 
-		player = bool1; 
+	void Trans1(bool on) { 
+		player = on; 
 	}
 
-	void Trans2(bool bool2) { 
-		reflector = bool2; 
+	void Trans2(bool on) { 
+		reflector = on; 
 	}
 
-	void Trans3(bool bool3) { 
-		reflectorSelf = bool3; 
+	void Trans3(bool on) { 
+		reflectorSelf = on; 
 	}
 
-	void TransObj(GameObject reflec) { 
-		reflect = reflec; 
+	void TransObj(GameObject chosen) { 
+		reflect = chosen; 
 	}
 
-	void AntiG(bool bool4) { 
-		antiG = bool4; 
+	void AntiG(bool on) { 
+		antiG = on; 
 	}
 
 	void OnCollisionEnter(Collision collision) {

@@ -56,9 +56,9 @@ public class sameRPGForPeople : MonoBehaviour {
     /// <summary>
     /// Sets the jump request that FixedUpdate consumes; called by name.
     /// </summary>
-    void BlueJump(bool bool1)
+    void BlueJump(bool on)
     {
-        blueJump = bool1;
+        blueJump = on;
     }
     void OnCollisionEnter(Collision collision)
     {
