@@ -5,7 +5,7 @@ public class DamageManagerForW : MonoBehaviour {
 	public GameObject Effect;
 	private GameObject saveManager;
 	private Transform explode;
-	private Transform cubePrefab;
+	private Transform explosionPrefab;
 	private Transform deadSound;
 	private Transform dead;
 	
@@ -34,13 +34,13 @@ public class DamageManagerForW : MonoBehaviour {
 	
 	public void Dead()
 	{
-		cubePrefab = PoolManager.Pools["Lasers"].prefabs["ExplosionBig_Low"];
+		explosionPrefab = PoolManager.Pools["Lasers"].prefabs["ExplosionBig_Low"];
 		deadSound = PoolManager.Pools["Lasers"].prefabs["DeadSound"];
 		
 	// Pooled instances return to the "Lasers" pool after one second rather than being destroyed.
 	if(Effect)
 		{ 
-		explode = PoolManager.Pools["Lasers"].Spawn(cubePrefab, transform.position, transform.rotation);
+		explode = PoolManager.Pools["Lasers"].Spawn(explosionPrefab, transform.position, transform.rotation);
 		PoolManager.Pools["Lasers"].Despawn(explode, 1.0f);
 		}
 	

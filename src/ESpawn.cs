@@ -5,12 +5,12 @@ public class ESpawn : MonoBehaviour {
 
     public GameObject Trig;
     public GameObject[] es;
-	bool some = true;
+	bool pending = true;
     void FixedUpdate()
     {
         // Keeps starting coroutines every step until the first one finishes after 3 seconds, so
         // several may overlap and activate the set more than once.
-        if (Trig == null && some)
+        if (Trig == null && pending)
         {
             StartCoroutine(WakeEnemies());
         }
@@ -23,6 +23,6 @@ public class ESpawn : MonoBehaviour {
         {
             obj.SetActive(true);
         }
-        some = false;
+        pending = false;
     }
 }

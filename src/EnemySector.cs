@@ -7,10 +7,10 @@ using UnityEngine;
 public class EnemySector : MonoBehaviour {
 	public GameObject boss;
 	public GameObject bossUI;
-	private bool some;
+	private bool bossShown;
 
 	void FixedUpdate () {
-		if(some) {
+		if(bossShown) {
 			if(boss) {
 				bossUI.GetComponent<EnergyBar>().valueCurrent = boss.GetComponent<DamageManagerForW>().HP;
 			}
@@ -24,7 +24,7 @@ public class EnemySector : MonoBehaviour {
 		if(other.gameObject.tag == "Player") {
 			if(other.gameObject.name == "Blue") {
 				bossUI.SetActive(true);
-				some = true;
+				bossShown = true;
 			}
 		}
 	}

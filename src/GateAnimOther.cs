@@ -2,24 +2,24 @@ using UnityEngine;
 
 public class GateAnimOther : MonoBehaviour
 {
-    bool some1, some2;
+    bool pink, white;
     public Animation animator;
     void FixedUpdate()
     {
         // Plays only after both Pink and White have arrived, in either order. Both are then
         // cleared, so each must arrive again.
-        if (some1 && some2)
+        if (pink && white)
         {
             animator.Play("GateDownY");
-            some1 = some2 = false;
+            pink = white = false;
         }
     }
     void Pink (bool arrived)
     {
-        some1 = arrived;
+        pink = arrived;
     }
     void White (bool arrived)
     {
-        some2 = arrived;
+        white = arrived;
     }
 }

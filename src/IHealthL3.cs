@@ -3,11 +3,11 @@ using UnityEngine;
 public class IHealthL3 : MonoBehaviour
 {
     /// <summary>
-    /// Health (20) is what the Holy zone sends. health (1000) goes to the Trans, Ro and Scale
-    /// receivers.
+    /// holyHealth (20) is what the Holy zone sends. powerHealth (1000) goes to the Trans, Ro and
+    /// Scale receivers.
     /// </summary>
-    int Health = 20;
-    int health = 1000;
+    int holyHealth = 20;
+    int powerHealth = 1000;
     int i = 1;
     void OnTriggerStay (Collider other)
     {
@@ -17,7 +17,7 @@ public class IHealthL3 : MonoBehaviour
         {
             // Find returns null if no active object has that name. DontRequireReceiver only covers
             // a missing method.
-            GameObject.Find("PlayerHealth").SendMessage("ApplyHealth", Health, SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("PlayerHealth").SendMessage("ApplyHealth", holyHealth, SendMessageOptions.DontRequireReceiver);
             i = 2;
         }
     }
@@ -25,19 +25,19 @@ public class IHealthL3 : MonoBehaviour
     {
         if (other.CompareTag("Player") && CompareTag("Trans"))
         {
-            GameObject.Find("Trans").SendMessage("TransHealth",health, SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("Trans").SendMessage("TransHealth",powerHealth, SendMessageOptions.DontRequireReceiver);
             // Destroying right after the send makes the pickup fire once; Destroy takes effect at
             // the end of the frame.
             Destroy(gameObject);
         }
         if (other.CompareTag("Player") && CompareTag("Ro"))
         {
-            GameObject.Find("Ro").SendMessage("RoHealth", health, SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("Ro").SendMessage("RoHealth", powerHealth, SendMessageOptions.DontRequireReceiver);
             Destroy(gameObject);
         }
         if (other.CompareTag("Player") && CompareTag("Scale"))
         {
-            GameObject.Find("Scale").SendMessage("ScaleHealth", health, SendMessageOptions.DontRequireReceiver);
+            GameObject.Find("Scale").SendMessage("ScaleHealth", powerHealth, SendMessageOptions.DontRequireReceiver);
             Destroy(gameObject);
         }
     }

@@ -41,9 +41,9 @@ public class RayRotater : MonoBehaviour {
                     if (hit.collider.gameObject.CompareTag("Reflector"))
                     {
                         TransRoScaleB.SetActive(true);
-                        foreach (GameObject r1s in reflectorsSelf)
+                        foreach (GameObject reflectorObject in reflectorsSelf)
                         {
-                            if (hit.collider.gameObject == r1s.gameObject)
+                            if (hit.collider.gameObject == reflectorObject.gameObject)
                             {
                                 reflectorSelf = true;
                                 laserSelf = hit.collider.gameObject;
@@ -55,9 +55,9 @@ public class RayRotater : MonoBehaviour {
                                 shooter.SendMessage("Trans2", reflectorSelf);
                                 shooter.SendMessage("TransObj", laserSelf);
                             }
-                            else if (hit.collider.gameObject != r1s.gameObject)
+                            else if (hit.collider.gameObject != reflectorObject.gameObject)
                             {
-                                r1s.GetComponent<LineRenderer>().enabled = false;
+                                reflectorObject.GetComponent<LineRenderer>().enabled = false;
  
                             }
                         }
@@ -77,9 +77,9 @@ public class RayRotater : MonoBehaviour {
         }
         if(state)
         {
-            foreach (GameObject r1s in reflectorsSelf)
+            foreach (GameObject reflectorObject in reflectorsSelf)
             {
-                r1s.GetComponent<LineRenderer>().enabled = false;
+                reflectorObject.GetComponent<LineRenderer>().enabled = false;
             }           
             TransRoScaleB.SetActive(false);
             // Clearing reflectorSelf before the sends means Trans2 always receives false.

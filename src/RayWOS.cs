@@ -41,9 +41,9 @@ public class RayWOS : MonoBehaviour {
                 if (hit.collider.gameObject.CompareTag("Reflector"))
                 {
                     TransRoScaleB.SetActive(true);
-                    foreach (GameObject r1 in reflectors)
+                    foreach (GameObject reflectorObject in reflectors)
                     {
-                        if (hit.collider.gameObject == r1.gameObject)
+                        if (hit.collider.gameObject == reflectorObject.gameObject)
                         {
                             reflector = true;
                             // Choosing another object drops the one chosen before and its line.
@@ -58,9 +58,9 @@ public class RayWOS : MonoBehaviour {
                             shooter.SendMessage("Trans2", reflector);
                             shooter.SendMessage("TransObj", laser);
                         }
-                        else if (hit.collider.gameObject != r1.gameObject)
+                        else if (hit.collider.gameObject != reflectorObject.gameObject)
                         {
-                            r1.GetComponent<LineRenderer>().enabled = false;
+                            reflectorObject.GetComponent<LineRenderer>().enabled = false;
                             
                         }
                     }
@@ -71,9 +71,9 @@ public class RayWOS : MonoBehaviour {
                     // Dangerous blocks are looked up on each click, so newly active ones are
                     // included, unlike reflectors found at start.
                     reflectorsSelf = GameObject.FindGameObjectsWithTag("Dangerous");
-                    foreach (GameObject r1s in reflectorsSelf)
+                    foreach (GameObject dangerousObject in reflectorsSelf)
                     {
-                        if (hit.collider.gameObject == r1s.gameObject)
+                        if (hit.collider.gameObject == dangerousObject.gameObject)
                         {
                             reflectorSelf = true;
                             reflector = reflectorXYBlock = false;
@@ -91,9 +91,9 @@ public class RayWOS : MonoBehaviour {
                             shooter.SendMessage("Trans3", reflectorSelf);
                             shooter.SendMessage("TransObj", laserSelf);
                         }
-                        else if (hit.collider.gameObject != r1s.gameObject)
+                        else if (hit.collider.gameObject != dangerousObject.gameObject)
                         {
-                            r1s.GetComponent<LineRenderer>().enabled = false;
+                            dangerousObject.GetComponent<LineRenderer>().enabled = false;
                             
                         }
                     }
@@ -140,15 +140,15 @@ public class RayWOS : MonoBehaviour {
         }
         if (state)
         {
-            foreach (GameObject r1 in reflectors)
+            foreach (GameObject reflectorObject in reflectors)
             {
-                r1.GetComponent<LineRenderer>().enabled = false;
+                reflectorObject.GetComponent<LineRenderer>().enabled = false;
             }
             // Re-searched here because dangerous blocks may have changed since the click.
             reflectorsSelf = GameObject.FindGameObjectsWithTag("Dangerous");
-            foreach (GameObject r1s in reflectorsSelf)
+            foreach (GameObject dangerousObject in reflectorsSelf)
             {
-                r1s.GetComponent<LineRenderer>().enabled = false;
+                dangerousObject.GetComponent<LineRenderer>().enabled = false;
             }
             // Guarded since laserXYBlock stays null until XYStone was clicked.
             if (laserXYBlock) laserXYBlock.GetComponent<LineRenderer>().enabled = false;

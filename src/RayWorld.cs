@@ -48,13 +48,13 @@ public class RayWorld : MonoBehaviour
                 if (!Physics.Raycast(ray, out hit) || !hit.collider.gameObject.CompareTag("Reflector")) continue;
                 joy[2].SetActive(true);
                 joy[2].GetComponent<GUITexture>().enabled = true;
-                foreach (GameObject t in reflectors)
+                foreach (GameObject reflectorObject in reflectors)
                 {
-                    if (hit.collider.gameObject == t.gameObject)
+                    if (hit.collider.gameObject == reflectorObject.gameObject)
                     {
                         reflector = true;
                         // The reflector chosen before is let go, as the release does.
-                        if (laser && laser != t)
+                        if (laser && laser != reflectorObject)
                         {
                             if (laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = true; }
                             laser.SendMessage("NoStay", true, SendMessageOptions.DontRequireReceiver);
@@ -72,7 +72,7 @@ public class RayWorld : MonoBehaviour
                         // reflector do not change what was sent.
                         for (int i = 1; i < 10; i++)
                         {
-                            EnableDecoy[i - 1] = t.gameObject.GetComponent<RayWorld>().Enablers[i - 1];
+                            EnableDecoy[i - 1] = reflectorObject.gameObject.GetComponent<RayWorld>().Enablers[i - 1];
                         }
                         // Only flags 0, 3 and 7 drive buttons, mapped to joy[3], joy[4] and
                         // joy[5].
@@ -95,11 +95,11 @@ public class RayWorld : MonoBehaviour
                         laser.gameObject.SendMessage("Stay", true, SendMessageOptions.DontRequireReceiver);
                         laser.gameObject.SendMessage("NoStay", false, SendMessageOptions.DontRequireReceiver);
                     }
-                    else if (hit.collider.gameObject != t.gameObject)
+                    else if (hit.collider.gameObject != reflectorObject.gameObject)
                     {
                         // Hides the line of every reflector that was not touched, so only one
                         // laser shows.
-                        t.GetComponent<LineRenderer>().enabled = false;
+                        reflectorObject.GetComponent<LineRenderer>().enabled = false;
                     }
                 }
             }
@@ -114,9 +114,9 @@ public class RayWorld : MonoBehaviour
         // Release runs after the line update, so in the frame of a release touch the line is drawn
         // and then hidden.
         if (!state) return;
-        foreach (GameObject t in reflectors)
+        foreach (GameObject reflectorObject in reflectors)
         {
-            t.GetComponent<LineRenderer>().enabled = false;
+            reflectorObject.GetComponent<LineRenderer>().enabled = false;
         }
         // laser is still set from the last selection, or null before any reflector was touched.
         if (laser && laser.GetComponent<Rigidbody>()) { laser.GetComponent<Rigidbody>().isKinematic = true; }

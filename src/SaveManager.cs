@@ -6,8 +6,8 @@ using UnityEngine;
 /// </summary>
 public class SaveManager : MonoBehaviour 
 {
-	int j;
-	float perper;
+	int world;
+	float perDecoy;
 	bool SaveEnabler;
 	bool[] levelEnabler = new bool[33];
 	int[] peopleCount = new int[34];
@@ -36,11 +36,11 @@ public class SaveManager : MonoBehaviour
 
 				if(ES2.Exists("file.txt?tag=perDecoy"))
 				{
-					perper = ES2.Load<float>("file.txt?tag=perDecoy");
+					perDecoy = ES2.Load<float>("file.txt?tag=perDecoy");
 				}
 
 				
-				GameObject.Find("PerDecoyBlue").SendMessage("PerDecoyB",perper);
+				GameObject.Find("PerDecoyBlue").SendMessage("PerDecoyB",perDecoy);
 
 				if(ES2.Exists("file.txt?tag=Hero"))
 				{
@@ -110,20 +110,20 @@ public class SaveManager : MonoBehaviour
 				end2 = GameObject.FindWithTag("ENDW2");
 				end3 = GameObject.FindWithTag("ENDW3");
 				
-				// j comes from WorldLevels. Only the matching end object stays active; the other
+				// world comes from WorldLevels. Only the matching end object stays active; the other
 				// two are disabled before it is messaged.
 				if(end1|| end2 || end3)
 				{
-					if(j==1)
+					if(world==1)
 					{
 						if(end2)
 							end2.SetActive(false);
 						if(end3)
 							end3.SetActive(false);
 						
-						// Assumes end1 exists whenever j is 1; the outer check only requires one
+						// Assumes end1 exists whenever world is 1; the outer check only requires one
 						// of the three to be found.
-						end1.SendMessage("WorldLevelsActivate",j);
+						end1.SendMessage("WorldLevelsActivate",world);
 						
 						
 						if(ES2.Exists("file.txt?tag=Store"))
@@ -132,14 +132,14 @@ public class SaveManager : MonoBehaviour
 						}
 					}
 					
-					if(j==2)
+					if(world==2)
 					{
 						if(end1)
 							end1.SetActive(false);
 						if(end3)
 							end3.SetActive(false);
 						
-						end2.SendMessage("WorldLevelsActivate",j);
+						end2.SendMessage("WorldLevelsActivate",world);
 						
 						
 						if(ES2.Exists("file.txt?tag=BluePeople"))
@@ -152,14 +152,14 @@ public class SaveManager : MonoBehaviour
 							end2.SendMessage("Store",ES2.LoadArray<bool>("file.txt?tag=Store"));
 						}
 					}
-					if(j==3)
+					if(world==3)
 					{
 						if(end1)
 							end1.SetActive(false);
 						if(end2)
 							end2.SetActive(false);
 						
-						end3.SendMessage("WorldLevelsActivate",j);
+						end3.SendMessage("WorldLevelsActivate",world);
 						
 						
 						if(ES2.Exists("file.txt?tag=BluePeople"))
@@ -222,9 +222,9 @@ public class SaveManager : MonoBehaviour
 		ES2.Save (slots, "file.txt?tag=Store");
 	}
 
-	void WorldLevels(int i)
+	void WorldLevels(int worldNumber)
 	{
-		j = i;
+		world = worldNumber;
 	}
 
 	/// <summary>

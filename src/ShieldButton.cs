@@ -17,9 +17,9 @@ public class ShieldButton : MonoBehaviour
     /// </summary>
     public bool[] musicE = new bool[4];
 
-    private UnityEngine.Object[] myMusic1;
-    private UnityEngine.Object[] myMusic2;
-    private UnityEngine.Object[] myMusic3;
+    private UnityEngine.Object[] levelClips;
+    private UnityEngine.Object[] musicClips;
+    private UnityEngine.Object[] attackClips;
 
     public AudioSource audios;
     private bool SaveEnabler;
@@ -53,9 +53,9 @@ public class ShieldButton : MonoBehaviour
         // Set resourc once to load all clip folders; playback before that indexes null arrays.
         if (resourc)
         {
-            myMusic1 = Resources.LoadAll("Level", typeof(AudioClip));
-            myMusic2 = Resources.LoadAll("Music", typeof(AudioClip));
-            myMusic3 = Resources.LoadAll("Attack", typeof(AudioClip));
+            levelClips = Resources.LoadAll("Level", typeof(AudioClip));
+            musicClips = Resources.LoadAll("Music", typeof(AudioClip));
+            attackClips = Resources.LoadAll("Attack", typeof(AudioClip));
             resourc = false;
         }
 
@@ -76,7 +76,7 @@ public class ShieldButton : MonoBehaviour
             {
                 if (!levelsL)
                 {
-                    audios.clip = myMusic1[0] as AudioClip;
+                    audios.clip = levelClips[0] as AudioClip;
                     audios.Play();
                     levelsL = true;
                     StartCoroutine(FadeAudio(fadeTime, Fade.In));
@@ -97,7 +97,7 @@ public class ShieldButton : MonoBehaviour
                 {
                     if (!notLevelsL)
                     {
-                        audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                        audios.clip = attackClips[UnityEngine.Random.Range(0, attackClips.Length)] as AudioClip;
                         audios.Play();
                         notLevelsL = true;
                         StartCoroutine(FadeAudio(fadeTime, Fade.In));
@@ -114,7 +114,7 @@ public class ShieldButton : MonoBehaviour
             {
                 if (Application.loadedLevel >= 3 && Application.loadedLevel <= 10 || Application.loadedLevel == 20)
                 {
-                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.clip = attackClips[UnityEngine.Random.Range(0, attackClips.Length)] as AudioClip;
                     audios.Play();
                 }
             }
@@ -122,7 +122,7 @@ public class ShieldButton : MonoBehaviour
             {
                 if (!notLevelsL)
                 {
-                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.clip = musicClips[UnityEngine.Random.Range(0, musicClips.Length)] as AudioClip;
                     audios.Play();
                     notLevelsL = true;
                     // Clears both mode flags so a pending attack or music switch does not override
@@ -146,13 +146,13 @@ public class ShieldButton : MonoBehaviour
                 if (!attackBool)
                 {
                     audios.Stop();
-                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.clip = attackClips[UnityEngine.Random.Range(0, attackClips.Length)] as AudioClip;
                     audios.Play();
                     attackBool = true;
                 }
                 if (!audios.isPlaying && Application.loadedLevel >= 11)
                 {
-                    audios.clip = myMusic3[UnityEngine.Random.Range(0, myMusic3.Length)] as AudioClip;
+                    audios.clip = attackClips[UnityEngine.Random.Range(0, attackClips.Length)] as AudioClip;
                     audios.Play();
                 }
             }
@@ -162,13 +162,13 @@ public class ShieldButton : MonoBehaviour
                 if (!musicBool)
                 {
                     audios.Stop();
-                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.clip = musicClips[UnityEngine.Random.Range(0, musicClips.Length)] as AudioClip;
                     audios.Play();
                     musicBool = true;
                 }
                 if (!audios.isPlaying && Application.loadedLevel >= 11)
                 {
-                    audios.clip = myMusic2[UnityEngine.Random.Range(0, myMusic2.Length)] as AudioClip;
+                    audios.clip = musicClips[UnityEngine.Random.Range(0, musicClips.Length)] as AudioClip;
                     audios.Play();
                 }
             }

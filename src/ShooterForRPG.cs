@@ -26,14 +26,14 @@ public class ShooterForRPG : MonoBehaviour
 
     int healthTrans;
     int healthRo;
-    GameObject TranObj;
+    GameObject transObj;
     GameObject roObj;
     GameObject scoreManage;
     float decoyR;
     float angles;
     void Start()
     {
-        TranObj = GameObject.Find("Trans");
+        transObj = GameObject.Find("Trans");
         roObj = GameObject.Find("Ro");
         scoreManage = GameObject.Find("ScoreManager");
         Boats = GameObject.FindWithTag("Boat");
@@ -50,9 +50,9 @@ public class ShooterForRPG : MonoBehaviour
                 // indexing it throws.
                 if (accesses[0])
                 {
-                    healthTrans = TranObj.GetComponent<EnergyBar>().valueCurrent;
+                    healthTrans = transObj.GetComponent<EnergyBar>().valueCurrent;
                     healthTrans--;
-                    TranObj.GetComponent<EnergyBar>().valueCurrent = healthTrans;
+                    transObj.GetComponent<EnergyBar>().valueCurrent = healthTrans;
                     scoreManage.GetComponent<EnergyBar>().valueCurrent++;
                     // Draining stops once the bar reaches 1, so the bar is left at 1, not 0.
                     if (healthTrans <= 1)

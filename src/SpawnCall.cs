@@ -8,10 +8,10 @@ using System.Collections;
 /// </summary>
 public class SpawnCall : MonoBehaviour {
 
-	private Transform cubePrefab;    // A variable to hold the cube prefab that we will spawn
+	private Transform gemPrefab;    // A variable to hold the gem prefab that we will spawn
 	private Transform coinPrefab;    // A variable to hold the coin prefab that we will spawn
 
-	public GameObject gemSpawner;        // A GameObject reference that we will assign in the inspector to the object that we want to use for spawning the cube
+	public GameObject gemSpawner;        // A GameObject reference that we will assign in the inspector to the object that we want to use for spawning the gems
 	public GameObject coinSpawner;        // A GameObject reference that we will assign in the inspector to the object that we want to use for spawning the coin
 
 	public AudioClip[] HitSound;
@@ -26,7 +26,7 @@ public class SpawnCall : MonoBehaviour {
 	private void Start()
 	{
 		// Both prefabs must be registered in the "Lasers" pool before Start runs.
-		cubePrefab = PoolManager.Pools["Lasers"].prefabs["BlueGem"];
+		gemPrefab = PoolManager.Pools["Lasers"].prefabs["BlueGem"];
 		coinPrefab = PoolManager.Pools["Lasers"].prefabs["Coin"];
 		saveManager=GameObject.Find("SaveManager");
 	}
@@ -40,17 +40,17 @@ public class SpawnCall : MonoBehaviour {
 	{
 
 		// Perform a raycast straight down and see if hit something
-		// We are using the variable as an out parameter and as the return value for the function, so if raycast returns true , BinGo will also return true 
-		RaycastHit BinGo;
+		// We are using the variable as an out parameter and as the return value for the function, so if raycast returns true , hit will also return true 
+		RaycastHit hit;
 		// The flag is checked first, so the raycast is skipped once the burst has fired. The ray
 		// has no length limit, but only the nearest collider below is tested. Anything between
 		// this object and the player hides the player.
-		if (no==1 && Physics.Raycast(transform.position, -Vector3.up, out BinGo)) 
+		if (no==1 && Physics.Raycast(transform.position, -Vector3.up, out hit)) 
 		{
-			Debug.DrawLine(transform.position, BinGo.point, Color.cyan);
+			Debug.DrawLine(transform.position, hit.point, Color.cyan);
 
 			// Is the thing that I hit tagged Player?
-			if(BinGo.collider.gameObject.CompareTag("Player"))
+			if(hit.collider.gameObject.CompareTag("Player"))
 			{
 				StartCoroutine(Gems());
 				StartCoroutine(Coins());
@@ -68,25 +68,25 @@ public class SpawnCall : MonoBehaviour {
 	private IEnumerator Gems()
 	{
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds (0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds(0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 		yield return new WaitForSeconds(0.1f);
-		PoolManager.Pools["Lasers"].Spawn(cubePrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
+		PoolManager.Pools["Lasers"].Spawn(gemPrefab,gemSpawner.transform.position, gemSpawner.transform.rotation);
 
 	}
 

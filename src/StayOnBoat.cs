@@ -16,11 +16,11 @@ public class StayOnBoat : MonoBehaviour {
 		if(staying) {
 			// Players within radius of blueStay are gathered once per Stay message, not on every
 			// step.
-			Collider[] surpriseSanta = Physics.OverlapSphere(blueStay.transform.position, radius);
-			for(int i = 0; i < surpriseSanta.Length; i++) {
-				if(surpriseSanta[i].gameObject.tag == "Player") {
-					if(!players.Contains(surpriseSanta[i].gameObject)) {
-						players.Add(surpriseSanta[i].gameObject);
+			Collider[] nearby = Physics.OverlapSphere(blueStay.transform.position, radius);
+			for(int i = 0; i < nearby.Length; i++) {
+				if(nearby[i].gameObject.tag == "Player") {
+					if(!players.Contains(nearby[i].gameObject)) {
+						players.Add(nearby[i].gameObject);
 					}
 				}
 			}

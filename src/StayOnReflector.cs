@@ -14,11 +14,11 @@ public class StayOnReflector : MonoBehaviour {
 
 	void FixedUpdate () {
 		if(staying && gameObject.GetComponent<RayWorld>().Enablers[8] == true) {
-			Collider[] surpriseSanta = Physics.OverlapSphere(blueStay.transform.position, radius);
-			for(int i = 0; i < surpriseSanta.Length; i++) {
-				if(surpriseSanta[i].gameObject.tag == "Player") {
-					if(!players.Contains(surpriseSanta[i].gameObject)) {
-						players.Add(surpriseSanta[i].gameObject);
+			Collider[] nearby = Physics.OverlapSphere(blueStay.transform.position, radius);
+			for(int i = 0; i < nearby.Length; i++) {
+				if(nearby[i].gameObject.tag == "Player") {
+					if(!players.Contains(nearby[i].gameObject)) {
+						players.Add(nearby[i].gameObject);
 					}
 				}
 			}

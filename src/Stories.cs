@@ -9,12 +9,12 @@ public class Stories : MonoBehaviour {
 
 public GameObject[] som;
 public int i = 1;
-private bool sins = true;
+private bool checking = true;
 // if level number1 per world has been passed then Story 2 is interactable
 	void FixedUpdate () {
-      // sins keeps this from starting more coroutines once UnlockThirdStory has run, though a few
-      // may start during its 0.1 second wait.
-      if ((sins == true) && (som [0].GetComponent <Button> ().interactable == true)) {
+      // checking keeps this from starting more coroutines once UnlockThirdStory has run, though a
+      // few may start during its 0.1 second wait.
+      if ((checking == true) && (som [0].GetComponent <Button> ().interactable == true)) {
         som [1].GetComponent <Button> ().interactable = true;
         StartCoroutine (UnlockThirdStory ());
       }
@@ -26,6 +26,6 @@ private bool sins = true;
     if (i >= 100) {
       som [2].GetComponent <Button> ().interactable = true;
     }
-    sins = false;
+    checking = false;
   }
 }

@@ -264,9 +264,9 @@ public class TheEND : MonoBehaviour
 				// store would otherwise all read false.
 				store.SetActive (true);
 				i = 0;
-				foreach (GameObject some in storeSlots) 
+				foreach (GameObject slot in storeSlots) 
 				{
-					if (some.gameObject.activeInHierarchy) 
+					if (slot.gameObject.activeInHierarchy) 
 					{
 						// i starts at 0 on each pass; the slot array holds 20 entries.
 						slotBools [i] = true;
@@ -293,13 +293,13 @@ public class TheEND : MonoBehaviour
 	/// Received by message with saved flags, one per slot in storeSlots order. j is a field that is
 	/// never reset, so only the first call maps flags to slots. Entries past index 19 are skipped.
 	/// </summary>
-	void Store (bool[] some)
+	void Store (bool[] saved)
 	{
-		slotBools = some;
+		slotBools = saved;
 
-		foreach (bool what in slotBools) 
+		foreach (bool owned in slotBools) 
 		{
-			if(what)
+			if(owned)
 			{
 				if(j <= 19)
 				{

@@ -37,8 +37,8 @@ public class TheENDW : MonoBehaviour
 	private GameObject[] players;
 	private int i;
 	private int j;
-	private int l;
-	private int PCount;
+	private int world;
+	private int peopleCount;
 	/// <summary>
 	/// Holds two values: [0] is the level and [1] is the count of "Player"-tagged objects, sent
 	/// together as PeopleCount.
@@ -219,25 +219,25 @@ public class TheENDW : MonoBehaviour
 	}
 	void FixedUpdate()
 	{
-		// l is set by WorldLevelsActivate. After a wave is spawned it is set to 10, so each wave
+		// world is set by WorldLevelsActivate. After a wave is spawned it is set to 10, so each wave
 		// activates only once.
-		if (l == 1) 
+		if (world == 1) 
 		{
-			foreach (GameObject some in enemyS1) 
+			foreach (GameObject enemy in enemyS1) 
 			{
-				some.SetActive (true);
+				enemy.SetActive (true);
 			}
-			l = 10;
+			world = 10;
 		}
-		if (l == 2) 
+		if (world == 2) 
 		{
-			foreach (GameObject some in enemyS2) 
+			foreach (GameObject enemy in enemyS2) 
 			{
-				some.SetActive (true);
+				enemy.SetActive (true);
 			}
-			// Re-enables the first PCount-1 entries of enemyS1. PCount comes from
+			// Re-enables the first peopleCount-1 entries of enemyS1. peopleCount comes from
 			// BluesPeopleCount, so it must not exceed enemyS1.Length + 1.
-			for (int i = 0; i < PCount -1; i++) 
+			for (int i = 0; i < peopleCount -1; i++) 
 			{
 				enemyS1[i].SetActive(true);
 			}
@@ -246,15 +246,15 @@ public class TheENDW : MonoBehaviour
 			{
 				blue.transform.position = heroTransform.transform.position;
 			}
-			l = 10;
+			world = 10;
 		}	
-		if (l == 3) 
+		if (world == 3) 
 		{
-			foreach (GameObject some in enemyS3) 
+			foreach (GameObject enemy in enemyS3) 
 			{
-				some.SetActive (true);
+				enemy.SetActive (true);
 			}
-			for (int i = 0; i < PCount -1; i++) 
+			for (int i = 0; i < peopleCount -1; i++) 
 			{
 				enemyS1[i].SetActive(true);
 			}
@@ -263,7 +263,7 @@ public class TheENDW : MonoBehaviour
 			{
 				blue.transform.position = heroTransform.transform.position;
 			}
-			l = 10;
+			world = 10;
 		}
 		if (blue == null) 
 		{
@@ -274,13 +274,13 @@ public class TheENDW : MonoBehaviour
 		if (enableEnd) 
 		{
 			enemies = GameObject.FindGameObjectsWithTag ("Enemy");
-			foreach (GameObject some in enemies) 
+			foreach (GameObject enemy in enemies) 
 			{
 				// Crates carry the "Enemy" tag but must not block the end. They are destroyed
 				// first and left out of the count.
-				if (some.gameObject.name == "Crate") 
+				if (enemy.gameObject.name == "Crate") 
 				{
-					Destroy (some);
+					Destroy (enemy);
 				}
 			}
 			enemies = System.Array.FindAll (GameObject.FindGameObjectsWithTag ("Enemy"), e => e.name != "Crate");
@@ -331,9 +331,9 @@ public class TheENDW : MonoBehaviour
 
 				store.SetActive (true);
 				i = 0;
-				foreach (GameObject some in storeSlots) 
+				foreach (GameObject slot in storeSlots) 
 				{
-					if (some.gameObject.activeInHierarchy) 
+					if (slot.gameObject.activeInHierarchy) 
 					{
 						// The index guard stops writes past index 19.
 						if (i <= 19) 
@@ -342,7 +342,7 @@ public class TheENDW : MonoBehaviour
 						}
 						i = i + 1;
 					}
-					else if (!some.gameObject.activeInHierarchy)
+					else if (!slot.gameObject.activeInHierarchy)
 					{
 						if (i <= 19) 
 						{
@@ -363,12 +363,12 @@ public class TheENDW : MonoBehaviour
 		}
 	}
 
-	void Store (bool[] some)
+	void Store (bool[] saved)
 	{
-		slotBools = some;
-		foreach (bool what in slotBools) 
+		slotBools = saved;
+		foreach (bool owned in slotBools) 
 		{
-			if(what)
+			if(owned)
 			{
 				if(j <= 19)
 				{
@@ -403,20 +403,20 @@ public class TheENDW : MonoBehaviour
 		}	
 	}
 
-	void enableEND(bool some)
+	void enableEND(bool on)
 	{
-		enableEnd = some;
+		enableEnd = on;
 	}
 
-	void WorldLevelsActivate(int i)
+	void WorldLevelsActivate(int worldNumber)
 	{
-		l = i;
+		world = worldNumber;
 	}
 
-	void BluesPeopleCount(int[] sames)
+	void BluesPeopleCount(int[] counts)
 {
 		// Picks this level's people count. Level is 1-based, so level 10 reads index 9, and the
 		// array needs at least that many entries.
-		PCount = sames [level -1];
+		peopleCount = counts [level -1];
 	}
 }

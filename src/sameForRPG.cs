@@ -126,23 +126,23 @@ public class sameForRPG : MonoBehaviour {
 			accesses [0] = true; 
 			accesses [3] = accesses [7] = accesses [8] = false; 
 
-			Color tull = GameTex [1].color;
-			tull.a = 1f;
-			GameTex [1].color = tull;
+			Color color = GameTex [1].color;
+			color.a = 1f;
+			GameTex [1].color = color;
 
-			tull.a = .3f;
-			GameTex [2].color = tull;
-			GameTex [3].color = tull;
+			color.a = .3f;
+			GameTex [2].color = color;
+			GameTex [3].color = color;
 
 			// Reparents the blueStay object onto the reflector while keeping its world position,
 			// so it moves with the reflector in translate and rotate modes.
 			if (reflect.GetComponent<StayOnReflector> ()) {
 
-				GameObject StayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
-				Vector3 Posit = StayOn.transform.position; 
-				StayOn.transform.SetParent (reflect.transform); 
-				StayOn.transform.position = Posit; 
-				StayOn.transform.localRotation = Quaternion.identity; 
+				GameObject stayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
+				Vector3 stayPosition = stayOn.transform.position; 
+				stayOn.transform.SetParent (reflect.transform); 
+				stayOn.transform.position = stayPosition; 
+				stayOn.transform.localRotation = Quaternion.identity; 
 
 				reflect.gameObject.SendMessage ("Stay", true); 
 				reflect.gameObject.SendMessage ("NoStay", false); 
@@ -156,21 +156,21 @@ public class sameForRPG : MonoBehaviour {
 			accesses [3] = true; 
 			accesses [0] = accesses [8] = accesses [7] = false; 
 
-			Color tull = GameTex [2].color;
-			tull.a = 1f;
-			GameTex [2].color = tull;
+			Color color = GameTex [2].color;
+			color.a = 1f;
+			GameTex [2].color = color;
 
-			tull.a = .3f;
-			GameTex [1].color = tull;
-			GameTex [3].color = tull;
+			color.a = .3f;
+			GameTex [1].color = color;
+			GameTex [3].color = color;
 
 			if (reflect.GetComponent<StayOnReflector> ()) {
 
-				GameObject StayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
-				Vector3 Posit = StayOn.transform.position; 
-				StayOn.transform.SetParent (reflect.transform); 
-				StayOn.transform.position = Posit; 
-				StayOn.transform.localRotation = Quaternion.identity; 
+				GameObject stayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
+				Vector3 stayPosition = stayOn.transform.position; 
+				stayOn.transform.SetParent (reflect.transform); 
+				stayOn.transform.position = stayPosition; 
+				stayOn.transform.localRotation = Quaternion.identity; 
 
 				reflect.gameObject.SendMessage ("Stay", true); 
 				reflect.gameObject.SendMessage ("NoStay", false); 
@@ -184,13 +184,13 @@ public class sameForRPG : MonoBehaviour {
 			accesses [0] = accesses [3] = accesses [8] = false; 
 			accesses [7] = true; 
 
-			Color tull = GameTex [3].color;
-			tull.a = 1f;
-			GameTex [3].color = tull;
+			Color color = GameTex [3].color;
+			color.a = 1f;
+			GameTex [3].color = color;
 
-			tull.a = .3f;
-			GameTex [1].color = tull;
-			GameTex [2].color = tull;
+			color.a = .3f;
+			GameTex [1].color = color;
+			GameTex [2].color = color;
 
 			if (reflect.GetComponent<StayOnReflector> ()) {
 				// Scale mode detaches blueStay so scaling the reflector does not scale the object
@@ -216,21 +216,21 @@ public class sameForRPG : MonoBehaviour {
 						accesses [0] = true; 
 						accesses [3] = accesses [7] = accesses [8] = false; 
 
-						Color tull = GameTex [1].color;
-						tull.a = 1f;
-						GameTex [1].color = tull;
+						Color color = GameTex [1].color;
+						color.a = 1f;
+						GameTex [1].color = color;
 
-						tull.a = .3f;
-						GameTex [2].color = tull;
-						GameTex [3].color = tull;
+						color.a = .3f;
+						GameTex [2].color = color;
+						GameTex [3].color = color;
 
 						if (reflect.GetComponent<StayOnReflector> ()) {
 
-							GameObject StayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
-							Vector3 Posit = StayOn.transform.position; 
-							StayOn.transform.SetParent (reflect.transform); 
-							StayOn.transform.position = Posit; 
-							StayOn.transform.localRotation = Quaternion.identity; 
+							GameObject stayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
+							Vector3 stayPosition = stayOn.transform.position; 
+							stayOn.transform.SetParent (reflect.transform); 
+							stayOn.transform.position = stayPosition; 
+							stayOn.transform.localRotation = Quaternion.identity; 
 
 						}
 
@@ -240,21 +240,21 @@ public class sameForRPG : MonoBehaviour {
 						accesses [3] = true; 
 						accesses [0] = accesses [8] = accesses [7] = false; 
 
-						Color tull = GameTex [2].color;
-						tull.a = 1f;
-						GameTex [2].color = tull;
+						Color color = GameTex [2].color;
+						color.a = 1f;
+						GameTex [2].color = color;
 
-						tull.a = .3f;
-						GameTex [1].color = tull;
-						GameTex [3].color = tull;
+						color.a = .3f;
+						GameTex [1].color = color;
+						GameTex [3].color = color;
 
 						if (reflect.GetComponent<StayOnReflector> ()) {
 
-							GameObject StayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
-							Vector3 Posit = StayOn.transform.position; 
-							StayOn.transform.SetParent (reflect.transform); 
-							StayOn.transform.position = Posit; 
-							StayOn.transform.localRotation = Quaternion.identity; 
+							GameObject stayOn = reflect.GetComponent<StayOnReflector> ().blueStay; 
+							Vector3 stayPosition = stayOn.transform.position; 
+							stayOn.transform.SetParent (reflect.transform); 
+							stayOn.transform.position = stayPosition; 
+							stayOn.transform.localRotation = Quaternion.identity; 
 
 						}
 
@@ -264,13 +264,13 @@ public class sameForRPG : MonoBehaviour {
 						accesses [0] = accesses [3] = accesses [8] = false; 
 						accesses [7] = true; 
 
-						Color tull = GameTex [3].color;
-						tull.a = 1f;
-						GameTex [3].color = tull;
+						Color color = GameTex [3].color;
+						color.a = 1f;
+						GameTex [3].color = color;
 
-						tull.a = .3f;
-						GameTex [1].color = tull;
-						GameTex [2].color = tull;
+						color.a = .3f;
+						GameTex [1].color = color;
+						GameTex [2].color = color;
 
 						if (reflect.GetComponent<StayOnReflector> ()) {
 							reflect.GetComponent<StayOnReflector> ().blueStay.transform.parent = null; 
