@@ -42,7 +42,7 @@ public class ListingE : MonoBehaviour
 			{
 				_secondPressPos = new Vector2(t.position.x, t.position.y);
 				// Swipe vector in screen pixels, from the press position to the release position.
-				_currentSwipe = (Vector2) new Vector3(_secondPressPos.x - _firstPressPos.x, _secondPressPos.y - _firstPressPos.y);
+				_currentSwipe = new Vector2(_secondPressPos.x - _firstPressPos.x, _secondPressPos.y - _firstPressPos.y);
 				
 				if(_currentSwipe.magnitude < MinSwipeLength)
 				{
@@ -124,7 +124,7 @@ public class ListingE : MonoBehaviour
 			if(Input.GetMouseButtonUp(0))
 			{
 				_secondClickPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
-				_currentSwipe = (Vector2) new Vector3(_secondClickPos.x - _firstClickPos.x, _secondClickPos.y - _firstClickPos.y);
+				_currentSwipe = new Vector2(_secondClickPos.x - _firstClickPos.x, _secondClickPos.y - _firstClickPos.y);
 				
 				if(_currentSwipe.magnitude < MinSwipeLength)
 				{

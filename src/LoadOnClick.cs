@@ -16,12 +16,9 @@ public class LoadOnClick : MonoBehaviour {
             if (hit)
             {
                 string name = hit.collider.gameObject.name;
-                string number = string.Empty;
                 // Level buttons need a name with a digit at index 5; shorter names throw,
                 // non-digits fail to parse.
-                number = name.Substring(5, 1);
-                int num = int.Parse(number);
-                LoadScene(num);
+                LoadScene(int.Parse(name.Substring(5, 1)));
             }
         }
     }

@@ -77,7 +77,7 @@ public class MultipleFire : MonoBehaviour {
 				saveManager.SendMessage("attackMusic", true);
 				saveManager.SendMessage("Music", false);
 				attack = false;
-				music = true;;
+				music = true;
 			}
 		}
 		if(enemies.Count == 0 && music)
@@ -85,7 +85,7 @@ public class MultipleFire : MonoBehaviour {
 			saveManager.SendMessage("Music", true);
 			saveManager.SendMessage("attackMusic", false);
 			music = false;
-			attack = true;;
+			attack = true;
 		}
 	}
 	void OnTriggerEnter (Collider other) {

@@ -152,8 +152,7 @@ public class Scaling : MonoBehaviour {
 			// Up/down buttons change y, left/right change x, and each pair scales a different
 			// transform: the root's first child's first child, this object's parent, the root, and
 			// the root's first child.
-			Transform House = transform.root.GetChild (0);
-			upU = House.GetChild (0).localScale;
+			upU = transform.root.GetChild (0).GetChild (0).localScale;
 			upU.y += scale;
 			transform.root.GetChild (0).GetChild (0).localScale = upU;
 		}
@@ -174,8 +173,7 @@ public class Scaling : MonoBehaviour {
 		}
 
 		if (UpD == true) {
-			Transform House = transform.root.GetChild (0);
-			upD = House.GetChild (0).localScale;
+			upD = transform.root.GetChild (0).GetChild (0).localScale;
 			if (upD.y > scale) upD.y -= scale;
 			transform.root.GetChild (0).GetChild (0).localScale = upD;
 		}
