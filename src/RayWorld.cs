@@ -15,7 +15,7 @@ public class RayWorld : MonoBehaviour
     /// </summary>
     public bool[] Enablers;
 
-    private bool[] EnableDecoy;
+    private bool[] accesses;
     private bool reflector;
     private bool state;
     private GameObject laser;
@@ -66,31 +66,31 @@ public class RayWorld : MonoBehaviour
 
                         line = laser.GetComponent<LineRenderer>();
 
-                        EnableDecoy = new bool[9];
+                        accesses = new bool[9];
 
                         // Copies Enablers[0..8] into a fresh array, so later edits on the
                         // reflector do not change what was sent.
                         for (int i = 1; i < 10; i++)
                         {
-                            EnableDecoy[i - 1] = reflectorObject.gameObject.GetComponent<RayWorld>().Enablers[i - 1];
+                            accesses[i - 1] = reflectorObject.gameObject.GetComponent<RayWorld>().Enablers[i - 1];
                         }
                         // Only flags 0, 3 and 7 drive buttons, mapped to joy[3], joy[4] and
                         // joy[5].
-                        if (EnableDecoy[0]) { joy[3].SetActive(true); joy[3].GetComponent<GUITexture>().enabled = true; }
+                        if (accesses[0]) { joy[3].SetActive(true); joy[3].GetComponent<GUITexture>().enabled = true; }
                         else { joy[3].SetActive(false); joy[3].GetComponent<GUITexture>().enabled = false; }
-                        if (EnableDecoy[3]) { joy[4].SetActive(true); joy[4].GetComponent<GUITexture>().enabled = true; }
+                        if (accesses[3]) { joy[4].SetActive(true); joy[4].GetComponent<GUITexture>().enabled = true; }
                         else { joy[4].SetActive(false); joy[4].GetComponent<GUITexture>().enabled = false; }
-                        if (EnableDecoy[7]) { joy[5].SetActive(true); joy[5].GetComponent<GUITexture>().enabled = true; }
+                        if (accesses[7]) { joy[5].SetActive(true); joy[5].GetComponent<GUITexture>().enabled = true; }
                         else { joy[5].SetActive(false); joy[5].GetComponent<GUITexture>().enabled = false; }
 
                         joy[0].SendMessage("Trans1", false);
                         joy[0].SendMessage("Trans2", reflector);
                         joy[0].SendMessage("TransObj", laser);
-                        joy[0].SendMessage("Access", EnableDecoy);
+                        joy[0].SendMessage("Access", accesses);
                         joy[1].SendMessage("Trans1", false);
                         joy[1].SendMessage("Trans2", reflector);
                         joy[1].SendMessage("TransObj", laser);
-                        joy[1].SendMessage("Access", EnableDecoy);
+                        joy[1].SendMessage("Access", accesses);
 
                         laser.gameObject.SendMessage("Stay", true, SendMessageOptions.DontRequireReceiver);
                         laser.gameObject.SendMessage("NoStay", false, SendMessageOptions.DontRequireReceiver);

@@ -26,7 +26,7 @@ public class Shooter : MonoBehaviour
 	private GameObject roObj=null; //the game object of reflecter ability
 	private GameObject scoreManage; //manage score
 
-	private float decoyR;
+	private float previousAngle;
 	private float angles;
 
 	void Start(){
@@ -89,21 +89,21 @@ public class Shooter : MonoBehaviour
 			}
 		}
 		else if (reflector){ //if controlling relector
-			//angleRight is current angle and decoyR is previous
-			decoyR = angleRight;
+			//angleRight is current angle and previousAngle is previous
+			previousAngle = angleRight;
 
 			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
 				// Near ±180° the angle wraps from about 179 to -179. A delta there would be around
 				// -358°, so it counts as no movement, as does the first tick of a new press, whose
 				// previous angle is the released 0.
-				if(angleRight>170f ||angleRight<-170f || decoyR==0f){ 
+				if(angleRight>170f ||angleRight<-170f || previousAngle==0f){ 
 					angles=0f;
 				}
 				else{
 					// This is the change since last tick. The reflector turns by half of it,
 					// reversed: 30° then 40° gives 10, so a -5° turn.
-					angles= angleRight-decoyR; //angles are subtraction of previous angle from current angle, so makes a nuwget of speed and direction input
+					angles= angleRight-previousAngle; //angles are subtraction of previous angle from current angle, so makes a nuwget of speed and direction input
 				}
 				// Changes within ±0.2° are ignored so a steady stick does not creep.
 				if(angles>0.2 || angles<-0.2){
@@ -117,15 +117,15 @@ public class Shooter : MonoBehaviour
 		}
 		else if (reflectorSelf){ //if controlling self reflector
 			//same as reflector control except reflectorSelf is the op
-			decoyR = angleRight;
+			previousAngle = angleRight;
 
 			angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg; // converting radian angle to degrees
 			if (angleRight > 0.01 || angleRight < -0.01) {
-				if(angleRight>170f ||angleRight<-170f || decoyR==0f){ //if angle goes beneath or above some value made an abnormal jump so this created to prevent abnormal rotate
+				if(angleRight>170f ||angleRight<-170f || previousAngle==0f){ //if angle goes beneath or above some value made an abnormal jump so this created to prevent abnormal rotate
 					angles=0f;
 				}
 				else{
-					angles= angleRight-decoyR;
+					angles= angleRight-previousAngle;
 				}
 				if(angles>0.2 || angles<-0.2){
 					reflect.transform.rotation *= Quaternion.Euler (0, 0, -angles/2f);

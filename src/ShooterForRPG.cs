@@ -29,7 +29,7 @@ public class ShooterForRPG : MonoBehaviour
     GameObject transObj;
     GameObject roObj;
     GameObject scoreManage;
-    float decoyR;
+    float previousAngle;
     float angles;
     void Start()
     {
@@ -134,7 +134,7 @@ public class ShooterForRPG : MonoBehaviour
         {
             // Keeps the previous step's angle so the turn applied is the change in joystick angle
             // between steps.
-            decoyR = angleRight;
+            previousAngle = angleRight;
             angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
             if (angleRight > 0.01 || angleRight < -0.01)
@@ -142,7 +142,7 @@ public class ShooterForRPG : MonoBehaviour
                 // Near ±180 the angle wraps; the difference would jump by about 360, so the step
                 // is skipped, as is the first step of a new press, whose previous angle is the
                 // released 0.
-                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
+                if (angleRight > 170 || angleRight < -170 || previousAngle == 0)
                 {
                     angles = 0;
                 }
@@ -150,7 +150,7 @@ public class ShooterForRPG : MonoBehaviour
                 {
                     // Example: previous 30, now 34 gives angles 4, so the reflector turns -2
                     // degrees about z.
-                    angles = angleRight - decoyR;
+                    angles = angleRight - previousAngle;
                 }
                 // Changes of 0.2 degrees or less are ignored as jitter.
                 if (angles > 0.2 || angles < -0.2)

@@ -20,7 +20,7 @@ public class ShooterForWeb : MonoBehaviour
     int healthRo;
     GameObject roObj;
     GameObject scoreManage;
-    float decoyR;
+    float previousAngle;
     float angles;
     float angl;
     void Start()
@@ -110,7 +110,7 @@ public class ShooterForWeb : MonoBehaviour
         {
             // Turn follows the change in angle between steps; example: 30 to 34 rotates -2
             // degrees.
-            decoyR = angleRight;
+            previousAngle = angleRight;
 
             angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
@@ -118,13 +118,13 @@ public class ShooterForWeb : MonoBehaviour
             {
                 // Skips the step near ±180, where the angle difference would wrap by about 360,
                 // and the first step of a new press, whose previous angle is the released 0.
-                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
+                if (angleRight > 170 || angleRight < -170 || previousAngle == 0)
                 {
                     angles = 0;
                 }
                 else
                 {
-                    angles = angleRight - decoyR;
+                    angles = angleRight - previousAngle;
                 }
                 if (angles > 0.2 || angles < -0.2)
                 {
@@ -137,19 +137,19 @@ public class ShooterForWeb : MonoBehaviour
         }
         else if (reflectorSelf == true)
         {
-            decoyR = angleRight;
+            previousAngle = angleRight;
 
             angleRight = joystickRight.outputAngleRad * Mathf.Rad2Deg;
 
             if (angleRight > 0.01 || angleRight < -0.01)
             {
-                if (angleRight > 170 || angleRight < -170 || decoyR == 0)
+                if (angleRight > 170 || angleRight < -170 || previousAngle == 0)
                 {
                     angles = 0;
                 }
                 else
                 {
-                    angles = angleRight - decoyR;
+                    angles = angleRight - previousAngle;
                 }
                 if (angles > 0.2 || angles < -0.2)
                 {

@@ -360,7 +360,7 @@ public class sameForRPG : MonoBehaviour {
 		} 
 		#endregion
 
-		#region ReflectorObject
+		#region ReflectorRotate
 		else if (reflector && accesses [3]) { 
 
 			if (accesses [4]) { 
@@ -391,7 +391,7 @@ public class sameForRPG : MonoBehaviour {
 		} 
 		#endregion
 
-		#region ReflectorObject2
+		#region ReflectorScale
 		else if (reflector && accesses [7]) { 
 
 			angleLeft = joystickLeft.outputAngleRad * Mathf.Rad2Deg; 
