@@ -34,7 +34,7 @@ public class FollowDecoy : MonoBehaviour {
 
   public GameObject[] levels;
   /// <summary>
-  /// Filled only through the LevelEnablers message; until it arrives FixedUpdate indexes a null
+  /// Filled only through the LevelEnablers message; until it arrives Update indexes a null
   /// array.
   /// </summary>
   bool[] levelEnabler;
@@ -58,8 +58,8 @@ public class FollowDecoy : MonoBehaviour {
   // Follow the Decoy on the 'less-ower-end' Path depending on its position's percentage number
   void Update() {
       // Only touches in the Began phase count, so holding a finger on a marker fires its branch
-      // once.
-      if (Input.touchCount > 0) {
+      // once. None count while paused (timeScale 0), so a tap on an open panel misses the map.
+      if (Input.touchCount > 0 && Time.timeScale > 0) {
           for (int i = 0; i < Input.touchCount; i++) {
             Touch touch = Input.GetTouch(i);
             if (touch.phase == TouchPhase.Began) {

@@ -25,7 +25,8 @@ public class RayRotater : MonoBehaviour {
     
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        // No click counts while paused (timeScale 0), so a click on a pause panel misses the reflectors.
+        if (Input.GetMouseButtonDown(0) && Time.timeScale > 0)
         {
             // Clicking the GUI texture sets state, which in the same frame clears every line and
             // restores the player and shooter.

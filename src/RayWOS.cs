@@ -26,7 +26,8 @@ public class RayWOS : MonoBehaviour {
 
     void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        // No click counts while paused (timeScale 0), so a click on a pause panel misses the objects.
+        if (Input.GetMouseButtonDown(0) && Time.timeScale > 0)
         {
             if (trstex.HitTest(Input.mousePosition, Camera.main))
             {

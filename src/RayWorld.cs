@@ -28,7 +28,8 @@ public class RayWorld : MonoBehaviour
 
     void Update()
     {
-        if (Input.touchCount > 0)
+        // No tap counts while paused (timeScale 0), so a tap on a pause panel misses the reflectors.
+        if (Input.touchCount > 0 && Time.timeScale > 0)
         {
             for (int touchIndex = 0; touchIndex < Input.touchCount; touchIndex++)
             {

@@ -257,6 +257,7 @@ public class ControlsTests
         var (p, s, r, b, free) = RayScene(); var line = r.GetComponent<LineRenderer>();
         World.Make<RayRotater>("Ray", c => { c.play = p.gameObject; c.shooter = s.gameObject; c.TransRoScaleB = b; c.trstex = free; });
         Host.FrameTime = 0.01f; // clicks in frames without a fixed step count too
+        Time.timeScale = 0; World.Click(Mid); Time.timeScale = 1; // paused: no click is taken
         World.Click(Mid);
         Assert.True(b.activeSelf && line.enabled && line.GetPosition(0) == p.transform.position && line.GetPosition(1) == r.transform.position);
         World.Click(Corner);
@@ -271,6 +272,7 @@ public class ControlsTests
         }
         World.Make<RayWOS>("Ray", c => { c.play = p.gameObject; c.shooter = s.gameObject; c.TransRoScaleB = b; c.trstex = free; });
         Host.FrameTime = 0.01f;
+        Time.timeScale = 0; World.Click(Mid); Time.timeScale = 1;
         World.Click(new Vector2(742, 384)); World.Click(Corner); World.Click(new Vector2(282, 384));
         Assert.Equal("1F 2F 3T ODanger 1T 2F 3F 2F 1F 2T OXYStone ", p.log);
         World.Click(Mid); // a reflector after the stone: its line alone shows, to it
@@ -294,6 +296,7 @@ public class ControlsTests
         var r2 = World.Obj("Refl2", "Reflector"); r2.transform.position = new Vector3(3, 0, 0);
         World.Add<BoxCollider>(r2); World.Add<LineRenderer>(r2); World.Add<RayWorld>(r2, c => { c.Enablers = new bool[9]; c.enabled = false; });
         Host.FrameTime = 0.01f;
+        Time.timeScale = 0; World.Tap(Mid); Time.timeScale = 1;
         World.Tap(Corner); World.Tap(Mid); // a release before any choice does nothing more
         Assert.True(joy[2].activeSelf && joy[3].activeSelf && joy[4].activeSelf && !joy[5].activeSelf && line.enabled && !body.isKinematic);
         World.Tap(Corner);

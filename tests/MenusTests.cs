@@ -139,7 +139,9 @@ public class MenusTests
     public void J04_MapTapsMoveMarkerOpenScrollsAndStartPath()
     {
         var m = Build();
-        World.Tap(Scr(-4));
+        Time.timeScale = 0; World.Tap(Scr(-4)); // paused, as with a menu panel open: the marker behind takes no tap
+        Assert.True(m.homes.All(h => h.activeSelf) && m.fd.percentage == 0);
+        Time.timeScale = 1; World.Tap(Scr(-4));
         Assert.Equal(4f, m.walker.transform.position.y);
         Assert.True(m.homes.All(h => !h.activeSelf) && m.enemy.All(e => e.activeSelf));
         Assert.Equal(2f, m.fd.transform.position.x, 3);
